@@ -1,0 +1,43 @@
+namespace AnimationOrTween
+{
+	public enum DisableCondition
+	{
+		DoNotDisable = 0,
+		/// <summary>
+		/// Sign follows Direction: -1 reverse, 1 forward.
+		/// </summary>
+		DisableAfterReverse = -1,
+		DisableAfterForward = 1,
+	}
+	public enum EnableCondition
+	{
+		DoNothing = 0,
+		EnableThenPlay = 1,
+	}
+	public enum Trigger
+	{
+		OnClick = 0,
+		OnHover = 1,
+		OnPress = 2,
+		OnHoverTrue = 3,
+		OnHoverFalse = 4,
+		OnPressTrue = 5,
+		OnPressFalse = 6,
+		OnActivate = 7,
+		OnActivateTrue = 8,
+		OnActivateFalse = 9,
+		OnDoubleClick = 10,
+		OnSelect = 11,
+		OnSelectTrue = 12,
+		OnSelectFalse = 13,
+	}
+	public enum Direction
+	{
+		/// <summary>
+		/// The signs match DisableCondition values.
+		/// </summary>
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1,
+	}
+}

@@ -1,0 +1,262 @@
+using System;
+using UnityEngine;
+
+
+/// <summary>
+/// 连接管理器
+/// </summary>
+public class ConnectMgr : MonoBehaviour
+{
+    /// <summary>
+    /// Neither field is read or written in the code shown.
+    /// </summary>
+    private int m_push_connectPeriod = 0;
+
+    private int m_connected_errorCode = 0;
+
+    private string ServerIP = "203.0.113.10";
+
+    private int ServerPort = 18080;
+    
+    /// <summary>
+    /// Called the first time before Update
+    /// </summary>
+    void Start()
+    {
+        
+        // The cast requires the stored value to be a string or null.
+        string accountID = (string)ConfigMgr.S.GetData("accountID");
+        AccountMgr.S.accountID = accountID;
+
+        CoreEntry.S.ThreadLog("----------------------init-------------------------------");
+
+        
+        //消息派发必须绑定协议
+        CoreEntry.S.AddListener(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_LOGIN_RES, OnLoginRes); //监听特定的协议
+        CoreEntry.S.AddListener(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_REGISTER_RES, OnRegisterRes); //监听特定的协议
+        CoreEntry.S.AddListener(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_DATE_RES, OnAccountData);//监听特定的协议
+        CoreEntry.S.AddListener(proto.EnumDefines.Cmds.CMD_SEND_FAILED, OnSendFailed);//监听特定的协议
+        
+
+
+
+        
+        // Callbacks are bound before connect so the first connection result reaches Connected.
+        CoreEntry.S.bindConnect(Connected);
+        CoreEntry.S.bindConnectClose(ConnectClose);
+        CoreEntry.S.bindConnectError(ConnectError);
+
+        CoreEntry.S.connect(ServerIP, ServerPort);
+        
+    }
+
+
+    /// <summary>
+    /// The payload is parsed as a RootMessage so the failed command id can be logged.
+    /// </summary>
+    void OnSendFailed(int index, RENNOTIA.EventParameter evt)
+    {
+        proto.RootMsg.RootMessage msg = ProtobufUtility.parse<proto.RootMsg.RootMessage>(evt);
+        LogMgr.S.Invoke("消息发送失败:"+msg.cmdId);
+
+    }
+
+    void OnLoginRes(int index, RENNOTIA.EventParameter evt)
+    {
+        proto.AccountMsg.AccountLoginRes res = ProtobufUtility.parse<proto.AccountMsg.AccountLoginRes>(evt);
+
+        // Any nonzero result is a failure. Only result 8 starts a new registration, and every
+        // other failure just returns.
+        if (res.result != 0 )//登录失败
+        {
+             
+            if(res.result == 8)  //无此账号
+            {
+                // The stored account is cleared and a new clientRandCode replaces the old one
+                // before registering, so later requests use the new code.
+                ConfigMgr.S.setData("accountID",string.Empty);
+                AccountMgr.S.accountID= string.Empty;
+
+                string clientRandCode = Guid.NewGuid().ToString("N");
+                ConfigMgr.S.setData("clientRandCode", clientRandCode);
+
+                proto.AccountMsg.AccountRegisterReq req = new proto.AccountMsg.AccountRegisterReq();
+                req.clientRandCode = clientRandCode;
+                CoreEntry.S.send(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_REGISTER_REQ, req);
+            }
+
+            return;
+        }
+
+
+        LogMgr.S.Invoke(res.accountID.ToString()+"  packID:"+evt.head.packID);
+
+       // Account data is requested only after a successful login, with an empty body.
+       CoreEntry.S.send(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_DATE_REQ, null);
+
+    }
+
+    void OnRegisterRes(int index, RENNOTIA.EventParameter evt)
+    {
+        
+
+
+        proto.AccountMsg.AccountRegisterRes res = ProtobufUtility.parse<proto.AccountMsg.AccountRegisterRes>(evt);
+        if (res.result != 0)  //账号注册失败
+        {
+
+            return;
+        }
+
+
+      
+
+        LogMgr.S.Invoke(res.accountID.ToString()+ "  accountID:"+res.accountID);
+
+        // The id is saved to config so it survives restarts. This handler does not send a login.
+        ConfigMgr.S.setData("accountID", res.accountID);
+        AccountMgr.S.accountID = res.accountID;
+
+
+    }
+
+
+
+    void OnAccountData(int index, RENNOTIA.EventParameter evt)
+    {
+        proto.AccountMsg.AccountDataRes res = ProtobufUtility.parse<proto.AccountMsg.AccountDataRes>(evt);
+
+        // On failure the data already in AccountMgr stays unchanged.
+        if(res.result!= 0) 
+        {
+
+            return;
+        }
+
+        LogMgr.S.Invoke(res.accountID.ToString() + "OnAccountData  Diamonds:" + res.diamonds);
+       
+        
+        AccountMgr.S.setAccountData(res);
+
+       
+
+    }
+
+
+    /// <summary>
+    /// 开始连接服务器
+    /// </summary>
+    void connect()
+    {
+        
+        // CancelInvoke matches by method name, so renaming this method stops it cancelling a
+        // pending call.
+        CancelInvoke("connect");
+
+        
+        CoreEntry.S.connect(ServerIP, ServerPort);
+        CoreEntry.S.bindConnect(Connected);
+        CoreEntry.S.bindConnectClose(ConnectClose);
+        CoreEntry.S.bindConnectError(ConnectError);
+    }
+
+    void repeat()
+    {
+    }
+
+    public void Connected(bool result, System.Net.IPEndPoint ip)
+    {
+
+        LogMgr.S.Invoke("连接:"+result);
+        if (!result)
+        {
+
+            // Tips appear only when longDelayCount is above 0. With the default 0, failures are
+            // only logged.
+            int vv = ConfigMgr.S.GetData<int>("longDelayCount", 0);
+            if (vv > 0)
+                RENNOTIA.Tips.show("网络连接失败!", "Connected", 2f);
+
+            return;
+        }
+
+
+        // Cancelling first means repeated Connected calls leave a single delayLogin, run one
+        // second later.
+        CancelInvoke("delayLogin");
+        Invoke("delayLogin",1f);
+    }
+
+
+
+    /// <summary>
+    /// The name must stay "delayLogin" to match the Invoke and CancelInvoke strings.
+    /// </summary>
+    private void delayLogin()
+    {
+
+        string accountID = (string)ConfigMgr.S.GetData("accountID");
+
+
+        string clientRandCode = (string)ConfigMgr.S.GetData("clientRandCode");
+        // The code is generated once and stored, then reused by every later request.
+        if(clientRandCode == null)
+        {
+             clientRandCode = Guid.NewGuid().ToString("N");
+            ConfigMgr.S.setData("clientRandCode", clientRandCode);
+        }
+
+
+        // A null or empty id means register. Otherwise a login is sent only while loginAccountID
+        // is 0 or less, and if already logged in nothing is sent.
+        if (accountID == null || accountID.Length == 0 ) //账号为空
+        {
+            //请求注册账号
+            proto.AccountMsg.AccountRegisterReq req = new proto.AccountMsg.AccountRegisterReq();
+            req.clientRandCode = clientRandCode;
+            CoreEntry.S.send(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_REGISTER_REQ, req);
+        }
+        else
+        if(AccountMgr.S.loginAccountID <= 0L ) //没有AccountID 重连属于断线，此时请求登录
+        {
+            proto.AccountMsg.AccountLoginReq req = new proto.AccountMsg.AccountLoginReq();
+            req.accountID = accountID;
+            req.clientRandCode = clientRandCode;
+            CoreEntry.S.send(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_LOGIN_REQ, req);
+        }
+       
+    }
+
+    
+
+    /// <summary>
+    /// 连接关闭
+    /// </summary>
+    public void ConnectClose()
+    {
+        LogMgr.SE.Invoke("连接关闭");
+    }
+
+    /// <summary>
+    /// 连接出错
+    /// </summary>
+    /// <param name="errorCode">Error code.</param>
+    public void ConnectError(int errorCode)
+    {
+        LogMgr.SE.Invoke("连接出错"+errorCode);
+        int vv = ConfigMgr.S.GetData<int>("longDelayCount", 0);
+        if (vv > 0)
+            RENNOTIA.Tips.show("网络连接出错 !errorCode:" + errorCode, "ConnectError", 2f);
+
+
+
+        // ClearSends runs one second later, called by name.
+        Invoke("ClearSends", 1f);
+    }
+
+    void ClearSends()
+    {
+        CoreEntry.S.ClearSends();
+    }
+
+}

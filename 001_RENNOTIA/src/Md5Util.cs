@@ -1,0 +1,36 @@
+using UnityEngine;
+using System.IO;
+using System.Security.Cryptography;
+
+class Md5Util
+{
+    /// <summary>
+    /// 获取文件的MD5哈希值
+    /// </summary>
+    /// <param name="fileName">文件完整路径名称</param>
+    /// <returns></returns>
+    public static string GetFileHash(string fileName)
+    {
+        try
+        {
+            FileStream file = new FileStream(fileName, FileMode.Open);
+            int l = (int) file.Length;
+            byte[] buffer = new byte[l];
+            file.Read(buffer, 0, l);
+            file.Close();
+            MD5 md5 = new MD5CryptoServiceProvider();
+            byte[] hash = md5.ComputeHash(buffer);
+            string fileMd5 = string.Empty;
+            foreach (byte b in hash)
+            {
+                fileMd5 += System.Convert.ToString(b, 16);
+            }
+            return fileMd5;
+        }
+        catch (FileNotFoundException e)
+        {
+            System.Console.WriteLine(e.Message);
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RENNOTIA
+{    
+	public class NetReconnect
+	{
+		
+	}
+}
