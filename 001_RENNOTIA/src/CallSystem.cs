@@ -38,7 +38,7 @@ public class CallSystem
                 argsString += " " + arg.ToString();
             }
         }
-        LogMgr.GetInstance().Invoke(argsString);
+        LogMgr.LogOutput(argsString);
     }
 
     public static int CallFunctionInt(string func, params object[] args)

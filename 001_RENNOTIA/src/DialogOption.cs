@@ -1,5 +1,4 @@
 using UnityEngine;
-using Models;
 
 public class DialogOption : PanelBase 
 {
@@ -40,7 +39,7 @@ public class DialogOption : PanelBase
 
     public void onBtnResetGame()
     {
-        StoryShowMgr.Instacne.resetGame();
+        StoryShowMgr.Instance.resetGame();
 
         MainPanelMgr.Instance.HideDialog("DialogOption", true);
     }

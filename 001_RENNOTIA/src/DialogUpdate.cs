@@ -62,7 +62,7 @@ public class DialogUpdate : PanelBase {
 
 	public static void Show(string _package, string _describe, int _apkSize, string _md5, MessageBoxCallback _callback = null)
 	{
-		DialogUpdate dlg = (DialogUpdate)MainPanelMgr.instance.ShowDialog("DialogUpdate");
+		DialogUpdate dlg = (DialogUpdate)MainPanelMgr.Instance.ShowDialog("DialogUpdate");
 		
 		dlg.init(_package, _describe, _apkSize, _md5,  _callback);
     }
@@ -71,7 +71,7 @@ public class DialogUpdate : PanelBase {
 	
 	public void onClose()
 	{
-		MainPanelMgr.instance.HideDialog("DialogUpdate");
+		MainPanelMgr.Instance.HideDialog("DialogUpdate");
 	}
 
     public void onBtnDelete()
@@ -110,10 +110,10 @@ public class DialogUpdate : PanelBase {
             return;
         }
 
-	    LogMgr.instance.Invoke("-------onBtnOk");
+	    LogMgr.LogOutput("-------onBtnOk");
 		
-		string src = ConfigMgr.instance.GetUrlPath() + m_package;
-        string dirPath = SaveMgr.getWritePath() + "/installPack/";
+		string src = ConfigMgr.Instance.GetUrlPath() + m_package;
+        string dirPath = life.GameStart.getWritePath() + "/installPack/";
 	    if (!Directory.Exists(dirPath))
 	    {
             Directory.CreateDirectory(dirPath);
@@ -142,8 +142,8 @@ public class DialogUpdate : PanelBase {
 		{
 			m_callback(1);
 		}
-		LogMgr.instance.Invoke("------- onBtnCancel");
-		MainPanelMgr.instance.HideDialog("DialogUpdate");
+		LogMgr.LogOutput("------- onBtnCancel");
+		MainPanelMgr.Instance.HideDialog("DialogUpdate");
 	}
     
     void downloadCB(string name, float progress)
@@ -160,7 +160,7 @@ public class DialogUpdate : PanelBase {
 
     void OnDownloadComplete()
     {
-        LogMgr.instance.Invoke(" 下载完成  !");
+        LogMgr.LogOutput(" 下载完成  !");
         m_btnDelete.gameObject.SetActive(true);
         m_btnUpdate.collider.enabled = true;
 
@@ -284,14 +284,14 @@ public class DialogUpdate : PanelBase {
         m_slider.gameObject.SetActive(true);
         m_slider.value = 0;
 
-        string src = ConfigMgr.instance.GetUrlPath() + localFilePath;
+        string src = ConfigMgr.Instance.GetUrlPath() + localFilePath;
         string dirPath = Application.persistentDataPath + "/installPack/";
         if (!Directory.Exists(dirPath))
         {
             Directory.CreateDirectory(dirPath);
         }
         string filePath = dirPath + localFilePath;
-        LogMgr.instance.Invoke("des:" + filePath);
+        LogMgr.LogOutput("des:" + filePath);
         Debug.Log("src:" + src);
 
         WWW www = new WWW(src);

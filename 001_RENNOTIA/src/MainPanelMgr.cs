@@ -25,7 +25,7 @@ public class MainPanelMgr : PanelManager{
                 _instance = FindObjectOfType(typeof(MainPanelMgr)) as MainPanelMgr;
                 if (_instance == null)
                 {
-                    LogMgr.log_error.Invoke("Create Instance : " + typeof(MainPanelMgr).ToString());
+                    LogMgr.LogError("Create Instance : " + typeof(MainPanelMgr).ToString());
                     _instance = new GameObject(typeof(MainPanelMgr).ToString()).AddComponent<MainPanelMgr>();
                 }
             }
@@ -67,7 +67,7 @@ public class MainPanelMgr : PanelManager{
     virtual protected void OnDestroy()
     {
         if (_instance == this) {
-            LogMgr.log_error.Invoke("[SingletonMonoBehaviour] destory singleton. type=" + typeof(MainPanelMgr).ToString());
+            LogMgr.LogError("[SingletonMonoBehaviour] destory singleton. type=" + typeof(MainPanelMgr).ToString());
             _instance = null;
         }
     }

@@ -20,6 +20,6 @@ public class MainUIScene : MonoBehaviour {
             ac = (AudioClip)Resources.Load("Sound/scene/xlys_amb");
             yield return new WaitForSeconds((float)0.001);
         }
-        LogMgr.log_debug.Invoke("------------------  testAudio");
+        LogMgr.LogOutput("------------------  testAudio");
     }
 }

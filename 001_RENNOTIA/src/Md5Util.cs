@@ -23,7 +23,7 @@ class Md5Util
             string fileMd5 = string.Empty;
             foreach (byte b in hash)
             {
-                fileMd5 += System.Convert.ToString(b, 16);
+                fileMd5 += b.ToString("x2");
             }
             return fileMd5;
         }

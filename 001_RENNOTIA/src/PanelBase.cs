@@ -105,14 +105,14 @@ public class PanelBase : MonoBehaviour {
                 ((Component)transform).gameObject.SetActive(false);
             }catch(Exception e)
             {
-                LogMgr.log_error.Invoke(e.ToString());
+                LogMgr.LogError(e.ToString());
             }
         }
     }
 
     public virtual  void OnReturnPrePanel(bool isLogout = true)
     {
-        LogMgr.log_error.Invoke("Error! 没有实现OnReturnPrePanel");
+        LogMgr.LogError("Error! 没有实现OnReturnPrePanel");
     }
     /// <summary>
     /// 添加SubObject

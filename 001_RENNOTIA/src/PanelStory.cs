@@ -16,14 +16,14 @@ public class PanelStory : PanelBase
 
     void OnEnable()
     {
-        EventMgr.instance.AddListener(GameEvent.longDelayCount_CHANGE, on_longDelayCount_CHANGE);
-        CoreEntry.gGameMgr.PlayBGSound("sound/bg/bg1");
+        EventMgr.Instance.AddListener(GameEvent.longDelayCount_CHANGE, on_longDelayCount_CHANGE);
+        CoreEntry.gSoundMgr.PlayBGSound("sound/bg/bg1");
 		RefreshPayButton();
     }
 
     void OnDisable()
     {
-        EventMgr.instance.RemoveListener(GameEvent.longDelayCount_CHANGE, on_longDelayCount_CHANGE);
+        EventMgr.Instance.RemoveListener(GameEvent.longDelayCount_CHANGE, on_longDelayCount_CHANGE);
         Invoke("DelayInit", 1f);
 		
     }
@@ -36,14 +36,14 @@ public class PanelStory : PanelBase
     static bool hasActiveSale()
     { 
         bool _re = false;
-        string lastACP = ConfigMgr.instance.GetData("ActiveSale", string.Empty);
+        string lastACP = ConfigMgr.Instance.GetData("ActiveSale", string.Empty);
         if (lastACP.Length == 0)
         {
             return false;
         }
-        if (lastACP == AccountMgr.instance.nowAct)
+        if (lastACP == AccountMgr.Instance.nowAct)
         {
-            int lastTime = ConfigMgr.instance.GetData("lastActiveSaleTime", 0);
+            int lastTime = ConfigMgr.Instance.GetData("lastActiveSaleTime", 0);
             if (TimeUtil.GetSecond() - lastTime > 60 * 60 * 24)
             {
                 _re = true;
@@ -67,8 +67,8 @@ public class PanelStory : PanelBase
 
     private void RefreshPayButton()
     {
-        int value = ConfigMgr.instance.GetData("longDelayCount", 0);
-        if (value > 0 || LogMgr.b_isShowDebug)
+        int value = ConfigMgr.Instance.GetData("longDelayCount", 0);
+        if (value > 0 || LogMgr.IsDebugMode)
         {
             gameObject_paybtn.SetActive(true); 
         }
@@ -80,21 +80,21 @@ public class PanelStory : PanelBase
 
     void delayStartGame()
     {
-        StoryShowMgr.instance.StartGame();
+        StoryShowMgr.Instance.StartGame();
     }
 
     public void onBtnOption()
     {
-        MainPanelMgr.instance.ShowDialog("DialogOption");
+        MainPanelMgr.Instance.ShowDialog("DialogOption");
     }
 
 
     public void onBtnPay()
     {
-        MainPanelMgr.instance.ShowDialog("DialogPay");
+        MainPanelMgr.Instance.ShowDialog("DialogPay");
         if (hasActiveSale())
         {
-            ConfigMgr.instance.setData("lastActiveSaleTime", TimeUtil.GetSecond());
+            ConfigMgr.Instance.setData("lastActiveSaleTime", TimeUtil.GetSecond());
         }
     }
 

@@ -5,7 +5,7 @@ public class WaitDialog : PanelBase
 	void Start () 
     {
         // The timeout is set in Start, so it is only applied once the object first becomes active.
-        TimeOut = 10000;
+        delayTime = 10000;
 	}
 
     void OnEnable()

@@ -22,7 +22,7 @@ public class GameStart : MonoBehaviour
         resourceCheckReady = false;
         resourceCheckFinished = false;
 
-        FunctionMgr.getInstance().init();
+        FunctionMgr.Instance.init();
 
         Application.targetFrameRate = 30;        
 
@@ -33,15 +33,15 @@ public class GameStart : MonoBehaviour
         // compile error.
         Invoke("delayStartGame", 1.0f);        
 
-        CoreEntry.m_Instance.enabled = true;
+        CoreEntry.Instance.enabled = true;
 
-        ConfigMgr.getInstance().init();
+        ConfigMgr.Instance.init();
 
-        SaveMgr.getInstance().load();
+        SaveMgr.Instance.load();
 
-        CoreEntry.gStoryMgr.init();
+        StoryShowMgr.Instance.init();
         
-        StoryDataMgr.inst.init();
+        StoryDataMgr.Instance.init();
     }
 
     public static string getWritePath()
