@@ -32,16 +32,17 @@ public class ChoiceItem : MonoBehaviour {
 	/// </summary>
 	public void show(List<ChoiceData> data)
 	{		
-		m_leftText.text = formatBtnText(data[0].text);
-		m_rightText.text = formatBtnText(data[1].text);
+		// Shown first, so the options are set on a shown item.
+		gameObject.SetActive(true);
+		m_leftText.text = formatBtnText(data[0].content);
+		m_rightText.text = formatBtnText(data[1].content);
 		// ReSizeBound reads the label heights, so it runs shortly after the new text is set.
 		Invoke("ReSizeBound", 0.01f);
 		
 		m_curData = data;
 		
-		gameObject.SetActive(true);
 		EventParameter paramter = new EventParameter ();
-		paramter.obj = this;
+		paramter.p2 = this;
 		EventMgr.Instance.TriggerEvent (GameEvent.TEST_BOTTON_CHOICE, paramter);
 		
 	}
@@ -49,17 +50,17 @@ public class ChoiceItem : MonoBehaviour {
 	
 	public void onBottonCallBack(int idx)
 	{
-		string choiceText = m_curData[idx].text;
-		GameObject o = Resources.Load(ChoiceProc.ChoiceOverItemPath) as GameObject;
+		string choiceText = m_curData[idx].content;
+		GameObject o = Resources.Load(ChoiceProc.CHOICE_OVER_ITEM_PATH) as GameObject;
 		GameObject oItem = GameObject.Instantiate(o) as GameObject;
 		ChoiceOverItem chOvItem = oItem.GetComponent<ChoiceOverItem>();
-		chOvItem.m_Text = formatBtnText(choiceText);	//显示出来的文字
-		StoryShowMgr.Instance.addItem (oItem, SayItemType.choiceText, chOvItem.m_Text);
+		chOvItem.Text = formatBtnText(choiceText);	//显示出来的文字
+		StoryShowMgr.Instance.addItem (oItem, SayItemType.choiceText, chOvItem.Text);
 		chOvItem.ShowEffect ();
 			
-		// Started on CoreEntry.gCorotine because this object is deactivated next; a coroutine on
+		// Started on CoreEntry.Instance because this object is deactivated next; a coroutine on
 		// this component would stop.
-		CoreEntry.gCorotine.StartCoroutine(delayRunOver(idx));
+		CoreEntry.Instance.StartCoroutine(delayRunOver(idx));
 		gameObject.SetActive(false);
 		CoreEntry.gSoundMgr.PlayEffectSound("sound/button-tap");		
 	}
@@ -68,9 +69,9 @@ public class ChoiceItem : MonoBehaviour {
 	{
 		addSplite();
 		showShortWait();
-		// Waits half of waitTime before the chosen block runs.
-		yield return new WaitForSeconds(LifeLine.Config.waitTime*0.5f);
-		StoryShowMgr.Instance.RunBlock(m_curData[idx].nextProc);
+		// Waits half of PlayerChangeDelay before the chosen block runs.
+		yield return new WaitForSeconds(LifeLine.Config.PlayerChangeDelay*0.5f);
+		StoryShowMgr.Instance.RunBlock(m_curData[idx].blockKey);
 		// The saved choice and delayed-jump procs are cleared and flushed after the next block
 		// starts.
 		StoryConfigMgr.Instance.setData("lastChoiceProc",string.Empty);
@@ -81,19 +82,19 @@ public class ChoiceItem : MonoBehaviour {
 	void addSplite(){
 		// Skip when the last record is already a splitter, so two never stack.
 		if (StoryShowMgr.Instance.m_sayItemRecord.Count > 0
-			&& StoryShowMgr.Instance.m_sayItemRecord [StoryShowMgr.Instance.m_sayItemRecord.Count - 1].type == SayItemType.splite)
+			&& StoryShowMgr.Instance.m_sayItemRecord [StoryShowMgr.Instance.m_sayItemRecord.Count - 1].itemType == SayItemType.splite)
 		{
 			return;
 		}
 
-		Object o = Resources.Load (ChoiceProc.ItemSplitePath);
+		Object o = Resources.Load (ChoiceProc.SPLITE_ITEM_PATH);
 		GameObject oItem = GameObject.Instantiate (o) as GameObject;      
 		StoryShowMgr.Instance.addItem (oItem, SayItemType.splite,string.Empty);
 	}
 
 	public void showShortWait(string opName = ""){
 		EventParameter paramter = new EventParameter ();
-		paramter.arg1 = opName;
+		paramter.p1 = opName;
 		EventMgr.Instance.TriggerEvent (GameEvent.showItem_waitShortItem, paramter);
 	}
 

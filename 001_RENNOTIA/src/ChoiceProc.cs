@@ -33,7 +33,7 @@ public class ChoiceProc: SayBase
 	{
 		// Skips the divider when the most recent item is already a divider, so two choices in a
 		// row share one.
-		if (StoryShowMgr.instance.m_sayItemRecord.Count > 0 && StoryShowMgr.instance.m_sayItemRecord[StoryShowMgr.instance.m_sayItemRecord.Count - 1].pc == SayItemType.splite)
+		if (StoryShowMgr.Instance.m_sayItemRecord.Count > 0 && StoryShowMgr.Instance.m_sayItemRecord[StoryShowMgr.Instance.m_sayItemRecord.Count - 1].itemType == SayItemType.splite)
 		{
 			
 			return;
@@ -41,7 +41,7 @@ public class ChoiceProc: SayBase
 
 		var res = Resources.Load(SPLITE_ITEM_PATH);
 		GameObject item = GameObject.Instantiate(res) as GameObject;
-		StoryShowMgr.instance.addItem(item, SayItemType.splite);
+		StoryShowMgr.Instance.addItem(item, SayItemType.splite);
 	}
 	string getShortTest(string textKey)
 	{
@@ -58,8 +58,8 @@ public class ChoiceProc: SayBase
 	public override void  run ()
 	{
 		addSplite();
-		CoreEntry.SoundsMgr.PlayEffectSound("sound/msg1");
-		EventMgr.GetInstance().TriggerEvent(GameEvent.showItem_HideAll);
+		CoreEntry.gSoundMgr.PlayEffectSound("sound/msg1");
+		EventMgr.Instance.TriggerEvent(GameEvent.showItem_HideAll);
 
 		// Assumes parse filled exactly two entries; a ChoiceProc built any other way fails here on
 		// index.
@@ -69,22 +69,22 @@ public class ChoiceProc: SayBase
 		EventParameter eventParameter = new EventParameter();
 
 		
-		eventParameter.choiceList = choiceList;
+		eventParameter.p2 = choiceList;
 
-		EventMgr.GetInstance().TriggerEvent(GameEvent.showItem_choiceItem, eventParameter);
-
-
+		EventMgr.Instance.TriggerEvent(GameEvent.showItem_choiceItem, eventParameter);
 
 
-		StoryShowMgr.instance.saveStory();
 
 
-		StoryConfigMgr.GetInstance().setData("lastChoiceProc", key);
+		StoryShowMgr.Instance.saveStory();
+
+
+		StoryConfigMgr.Instance.setData("lastChoiceProc", name);
 		// Clears the pending timed jump so a restart resumes this choice rather than an older
 		// wait.
-		StoryConfigMgr.GetInstance().setData("lastDelayJumpProc", string.Empty);
+		StoryConfigMgr.Instance.setData("lastDelayJumpProc", string.Empty);
 
-		StoryConfigMgr.GetInstance().Flush();
+		StoryConfigMgr.Instance.Flush();
 	}
 
 	public static ChoiceProc Create(string pline)
@@ -119,7 +119,7 @@ public class ChoiceProc: SayBase
 		
 		choiceList.Add(choice2);
 	
-		key = pline;
+		name = pline;
 
 
 	}

@@ -30,8 +30,8 @@ public class DelayJumpProc : SayBase
 	void showWaitLongItem(string shortText, double delayTime, double iniStartTime, string jumpID)
 	{
 		EventParameter eventParameter = new EventParameter();
-		eventParameter.waitLongItem_param = new object[] {shortText, delayTime, basgin_ticks, jumpID};
-		EventMgr.GetInstance().TriggerEvent(GameEvent.showItem_waitLong, eventParameter);
+		eventParameter.objParameters = new object[] {shortText, delayTime, basgin_ticks, jumpID};
+		EventMgr.Instance.TriggerEvent(GameEvent.showItem_waitLong, eventParameter);
 
 	}
 
@@ -39,9 +39,9 @@ public class DelayJumpProc : SayBase
 	{
 		// Reuses the stored start time only when it belongs to this same jump, so a restart keeps
 		// counting from the original start instead of restarting the wait.
-		if ((string)ConfigMgr.GetInstance().GetData("delayJump_jumpID") == jumpID)
+		if ((string)ConfigMgr.Instance.GetData("delayJump_jumpID") == jumpID)
 		{
-			basgin_ticks = (double)ConfigMgr.GetInstance().GetData("delayJump_beginTime");
+			basgin_ticks = (double)ConfigMgr.Instance.GetData("delayJump_beginTime");
 			
 		}
 		else
@@ -52,13 +52,13 @@ public class DelayJumpProc : SayBase
 		// A delay of zero, including an unreadable one, jumps at once with nothing saved.
 		if (delayTime < 0.001f )
 		{
-			StoryShowMgr.instance.RunBlock(jumpID);
+			StoryShowMgr.Instance.RunBlock(jumpID);
 				
 			return;
 		}
 
 
-		EventMgr.GetInstance().TriggerEvent(GameEvent.showItem_HideAll);
+		EventMgr.Instance.TriggerEvent(GameEvent.showItem_HideAll);
 		string shortText = delaycontent;
 		// Uses the first line of the target block as the notice text, falling back to a default
 		// when the block has no SayProc.
@@ -78,24 +78,24 @@ public class DelayJumpProc : SayBase
 
 
 
-		SaveMgr.GetInstance().save();
+		SaveMgr.Instance.save();
 		
 		showWaitLongItem(shortText, delayTime, basgin_ticks, jumpID);
 
 
 		// Stored after the wait item is shown so a later run of the same jump can pick up
 		// basgin_ticks.
-		ConfigMgr.GetInstance().setData("delayJump_beginTime", basgin_ticks);
-		ConfigMgr.GetInstance().setData("delayJump_jumpID", jumpID);
-		ConfigMgr.GetInstance().Flush();
+		ConfigMgr.Instance.setData("delayJump_beginTime", basgin_ticks);
+		ConfigMgr.Instance.setData("delayJump_jumpID", jumpID);
+		ConfigMgr.Instance.Flush();
 
 
-		StoryShowMgr.instance.saveStory();
+		StoryShowMgr.Instance.saveStory();
 
 		
-		StoryConfigMgr.GetInstance().setData("lastChoiceProc", string.Empty);
-		StoryConfigMgr.GetInstance().setData("lastDelayJumpProc", key);
-		StoryConfigMgr.GetInstance().Flush();
+		StoryConfigMgr.Instance.setData("lastChoiceProc", string.Empty);
+		StoryConfigMgr.Instance.setData("lastDelayJumpProc", name);
+		StoryConfigMgr.Instance.Flush();
 
 
 	}
@@ -141,7 +141,7 @@ public class DelayJumpProc : SayBase
 		}
 
 		jumpID = m.Groups[2].Value;
-		key = pline;
+		name = pline;
 	}
 
 	int parseTime(string timeStr)
@@ -178,7 +178,7 @@ public class DelayJumpProc : SayBase
 	string getBlockFrontMsg(string blockKey)
 	{
 		string frontMsg = null;
-		ProcessBlock block = StoryDataMgr.instance.getProcessBlock(blockKey);
+		ProcessBlock block = StoryDataMgr.Instance.getProcessBlock(blockKey);
 		// Assumes the block exists; a missing block key fails here.
 		foreach (SayBase sb in block.processList)
 		{

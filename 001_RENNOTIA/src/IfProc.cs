@@ -22,9 +22,9 @@ public class IfProc : SayBase
 				break;
 			}
 		}
-		if (onComplete != null)
+		if (runOverCB != null)
 		{
-			onComplete();
+			runOverCB();
 		}
 	}
 
@@ -70,15 +70,15 @@ public class IfExpression
 			if (m.Success)
 			{
 				left = new VarData();
-				left.type = VarType.VAR_var;
-				left.varName = m.Groups[1].Value;
+				left.m_type = VarType.VAR_var;
+				left.m_varName = m.Groups[1].Value;
 
 
 				SetOpType(m.Groups[2].Value);
 
 				SetRight(m.Groups[3].Value);
 
-				StoryDataMgr.instance.log(string.Format(" 值表达式: {0} {1} {2} {3} ", left.varName, opType.ToString(), right.type.ToString(), m.Groups[3].Value));
+				StoryDataMgr.Instance.log(string.Format(" 值表达式: {0} {1} {2} {3} ", left.m_varName, opType.ToString(), right.m_type.ToString(), m.Groups[3].Value));
 				return;
 			}
 
@@ -88,8 +88,8 @@ public class IfExpression
 			if (m.Success)
 			{
 				left = new VarData();
-				left.type = VarType.VAR_array;
-				left.arrayName = m.Groups[1].Value;
+				left.m_type = VarType.VAR_array;
+				left.m_arrayName = m.Groups[1].Value;
 				left.arrayIndex = int.Parse(m.Groups[2].Value);
 
 
@@ -97,7 +97,7 @@ public class IfExpression
 
 				SetRight(m.Groups[4].Value);
 
-				StoryDataMgr.instance.log(string.Format(" 数组表达式: {0}[{1}] {2} {3} {4} ", left.arrayName, left.arrayIndex, opType.ToString(), right.type.ToString(), m.Groups[4].Value));
+				StoryDataMgr.Instance.log(string.Format(" 数组表达式: {0}[{1}] {2} {3} {4} ", left.m_arrayName, left.arrayIndex, opType.ToString(), right.m_type.ToString(), m.Groups[4].Value));
 				return;
 
 			}
@@ -108,15 +108,15 @@ public class IfExpression
 			if (m.Success)
 			{
 				left = new VarData();
-				left.type = VarType.VAR_function;
-				left.funName = m.Groups[1].Value;
+				left.m_type = VarType.VAR_function;
+				left.functionName = m.Groups[1].Value;
 
 
 				SetOpType(m.Groups[2].Value);
 
 				SetRight(m.Groups[3].Value);
 
-				StoryDataMgr.instance.log(string.Format(" 函数表达式: {0} {1} {2} {3} ", left.funName, opType.ToString(), right.type.ToString(), m.Groups[3].Value));
+				StoryDataMgr.Instance.log(string.Format(" 函数表达式: {0} {1} {2} {3} ", left.functionName, opType.ToString(), right.m_type.ToString(), m.Groups[3].Value));
 
 				return;
 
@@ -128,8 +128,8 @@ public class IfExpression
 			if (m.Success)
 			{
 				left = new VarData();
-				left.type = VarType.VAR_var;
-				left.varName = m.Groups[2].Value;
+				left.m_type = VarType.VAR_var;
+				left.m_varName = m.Groups[2].Value;
 
 				if (m.Groups[1].Value.Trim().Length > 0)
 				{
@@ -141,7 +141,7 @@ public class IfExpression
 
 
 
-				StoryDataMgr.instance.log(string.Format(" 函数表达式: {0} {1}    ", left.arrayName, opType.ToString()));
+				StoryDataMgr.Instance.log(string.Format(" 函数表达式: {0} {1}    ", left.m_arrayName, opType.ToString()));
 				return;
 			}
 
@@ -149,7 +149,7 @@ public class IfExpression
 
 			
 			
-			StoryDataMgr.instance.log("\n");
+			StoryDataMgr.Instance.log("\n");
 			// With no match, opType keeps its default value and run takes whichever case that
 			// default selects.
 			Debug.Log("IfExpression 没有匹配到 :" + expression);
@@ -177,26 +177,26 @@ public class IfExpression
 				
 				return left.eq(right);
 			case OprateType.gte:
-				if (left.type == VarType.VAR_int)
+				if (left.m_type == VarType.VAR_int)
 				{
-					LogMgr.s_Log(string.Format("if  var name:{0} left  {1} gte right{2}", left.varName, left.intValue, right.intValue));
+					LogMgr.LogOutput(string.Format("if  var name:{0} left  {1} gte right{2}", left.m_varName, left.intValue, right.intValue));
 				}
 				return left.gte(right);
 
 			case OprateType.lte:
 
-				if (left.type == VarType.VAR_int)
+				if (left.m_type == VarType.VAR_int)
 				{
 
-					LogMgr.s_Log(string.Format("if  var name:{0} left  {1} lte right{2}", left.varName, left.intValue, right.intValue));
+					LogMgr.LogOutput(string.Format("if  var name:{0} left  {1} lte right{2}", left.m_varName, left.intValue, right.intValue));
 				}
 				return left.lte(right);
 			case OprateType.not:
-				return !left.assumeBool;
+				return !left.boolValue;
 
 			case OprateType.none:
 
-				return left.assumeBool;
+				return left.boolValue;
 
 		}
 
@@ -264,7 +264,7 @@ public class ConditionBlock
 	Regex parseReg = new Regex(@"\s*(?:([\s\S]*?)\s+(and|or)\s*)*\s+([\s\S]*)\s*"); 
     public ConditionBlock(string blockString)
 	{
-		StoryDataMgr.instance.logLine(string.Format("if 条件:{0}   ", blockString));
+		StoryDataMgr.Instance.logLine(string.Format("if 条件:{0}   ", blockString));
 		
 
 		MatchCollection mc = parseReg.Matches(blockString);
@@ -296,7 +296,7 @@ public class ConditionBlock
 
 			
 
-			StoryDataMgr.instance.logLine(string.Empty);
+			StoryDataMgr.Instance.logLine(string.Empty);
 		}
 	}
 
@@ -343,7 +343,7 @@ public class ConditionBlock
 		{
             // A passing branch queues its lines into the running block rather than running them
             // here.
-            StoryShowMgr.instance.pb.insertSay(sayList);
+            StoryShowMgr.Instance.pb.insertSay(sayList);
             return true;
 		
 		}

@@ -47,7 +47,7 @@ public class ProcessBlock : SayBase
 		{
 			SayBase sb = insertList[insertIndex++];
 
-			sb.onComplete = new SayBase.RunOverCallBack(childRunOverCB);
+			sb.runOverCB = new SayBase.RunOverCallBack(childRunOverCB);
 			
 			sb.run();
 		}else
@@ -57,13 +57,13 @@ public class ProcessBlock : SayBase
 			if (nextIndex >= processList.Count)
 			{
 				
-				StoryShowMgr.instance.OnProcessBlockOver(blockString);
+				StoryShowMgr.Instance.OnProcessBlockOver(blockString);
 			}
 			else
 			{
 
 				SayBase curSay = processList[nextIndex++];
-				curSay.onComplete = new SayBase.RunOverCallBack(childRunOverCB);
+				curSay.runOverCB = new SayBase.RunOverCallBack(childRunOverCB);
 				
 				curSay.run();
 			}

@@ -15,8 +15,8 @@ public class SayBase
 	{
 		RENNOTIA.EventParameter evt = new RENNOTIA.EventParameter();
 		
-		evt.waitbuttonID = id;
-		RENNOTIA.EventMgr.GetInstance().TriggerEvent(RENNOTIA.GameEvent.showItem_waitShortItem, evt);
+		evt.p1 = id;
+		RENNOTIA.EventMgr.Instance.TriggerEvent(RENNOTIA.GameEvent.showItem_waitShortItem, evt);
 	}
 	public SayBase()
 	{

@@ -58,7 +58,7 @@ public class SayItemInput : MonoBehaviour
         m_sayProc = proc;
 
         RENNOTIA.EventParameter param = new RENNOTIA.EventParameter();
-        param.data = proc;
+        param.p2 = proc;
         RENNOTIA.EventMgr.Instance.TriggerEvent(RENNOTIA.GameEvent.TEST_OnInput, param);
     }
     

@@ -15,6 +15,7 @@ public class SayProc : SayBase
 
 	string inputVarName;
 	string inputBlockName;
+	string inputText;
 
 	public static string SAY_ITEM_PATH = "UI/items/sayItem";
 	/// <summary>
@@ -58,16 +59,16 @@ public class SayProc : SayBase
 
     public override void run()
     {
-		EventMgr.GetInstance().TriggerEvent(GameEvent.TEST_ADD_SAY_TEXT);
+		EventMgr.Instance.TriggerEvent(GameEvent.TEST_ADD_SAY_TEXT);
         if (text.Length > 0)
         {
-			CoreEntry.SoundsMgr.PlayEffectSound("sound/notice1");
+			CoreEntry.gSoundMgr.PlayEffectSound("sound/notice1");
         }
 
 
         
-        // Patterns are matched against the formatted text; the input case also replaces text with
-        // its prompt, so OnInput echoes the prompt and the answer together.
+        // Patterns are matched against the formatted text; the input case keeps its prompt as
+        // written, so OnInput echoes the prompt and the answer together, formatted once.
         string format_text = StringUtil.format(text);
 
 
@@ -81,13 +82,13 @@ public class SayProc : SayBase
             inputVarName = m.Groups[2].Value;
             inputBlockName = m.Groups[3].Value;
 			
-			text = textStr;
+			inputText = inputReg.Match(text).Groups[1].Value;
 
 
 			EventParameter eventParameter = new EventParameter();
-			eventParameter.inputBoxItemStr = textStr;
-			eventParameter.inputBoxItem_sayProc = this;
-			EventMgr.GetInstance().TriggerEvent(GameEvent.showItem_inputBoxItem, eventParameter);
+			eventParameter.p1 = textStr;
+			eventParameter.p2 = this;
+			EventMgr.Instance.TriggerEvent(GameEvent.showItem_inputBoxItem, eventParameter);
 
             // The input case does not complete here; OnInput continues the story once the player
             // answers.
@@ -102,15 +103,15 @@ public class SayProc : SayBase
             // Random.Range with int arguments excludes the maximum, so every listed block can be
             // picked.
             int ind = Random.Range(0, vls.Count);
-            string block = vls[ind].rawString;
+            string block = vls[ind].strValue;
 
-            // The random jump never calls onComplete; the story continues in the new block.
-            StoryShowMgr.instance.RunBlock(block);
+            // The random jump never calls runOverCB; the story continues in the new block.
+            StoryShowMgr.Instance.RunBlock(block);
 
         }
-        else if (StoryDataMgr.instance.varSetReg.IsMatch(format_text))
+        else if (StoryDataMgr.Instance.varSetReg.IsMatch(format_text))
         {
-            MatchCollection mc = StoryDataMgr.instance.varSetReg.Matches(format_text);
+            MatchCollection mc = StoryDataMgr.Instance.varSetReg.Matches(format_text);
             if (mc.Count > 0)
             {
 				GroupCollection collection = mc[0].Groups;
@@ -125,9 +126,9 @@ public class SayProc : SayBase
 				}
             }
 
-            if (onComplete != null)
+            if (runOverCB != null)
             {
-                onComplete();
+                runOverCB();
             }
         }else if (repleaceReg.IsMatch(format_text))
         {
@@ -139,7 +140,7 @@ public class SayProc : SayBase
             {
                 VarData vd = new VarData();
                 vd.parse(m.Groups[1].Value);
-                textIndex = vd.rawString;
+                textIndex = vd.strValue;
             }
             else
             {
@@ -147,7 +148,7 @@ public class SayProc : SayBase
             }
 
 
-			ProcessBlock pb = StoryDataMgr.instance.getProcessBlock(textIndex);
+			ProcessBlock pb = StoryDataMgr.Instance.getProcessBlock(textIndex);
 
             if (pb == null)
             {
@@ -156,11 +157,11 @@ public class SayProc : SayBase
             }
 
             // Shares the displayed block's own list, with its lines queued into the running block.
-            StoryShowMgr.instance.pb.insertSay(pb.processList);
+            StoryShowMgr.Instance.pb.insertSay(pb.processList);
 
-			if (onComplete != null)
+			if (runOverCB != null)
 			{
-				onComplete();
+				runOverCB();
 			}
         }
         else
@@ -168,7 +169,7 @@ public class SayProc : SayBase
 			AddTextItem(text);
 
             // Completes after a fixed interval so messages appear one at a time.
-            CoreEntry.instance.StartCoroutine(delayRunOver(LifeLine.Config.OPERATE_INTERVAL));
+            CoreEntry.Instance.StartCoroutine(delayRunOver(LifeLine.Config.StartPoprMsg));
 
 			showShortWait();
         }
@@ -179,9 +180,9 @@ public class SayProc : SayBase
 	{
 		yield return new WaitForSeconds(waitTime);
 		
-		if (onComplete != null)
+		if (runOverCB != null)
 		{
-			onComplete();
+			runOverCB();
 		}
 	}
 
@@ -189,22 +190,22 @@ public class SayProc : SayBase
 	public void AddTextItem(string text)
 	{
 		EventParameter eventParameter = new EventParameter();
-		eventParameter.addSayText = text;
-		EventMgr.GetInstance().TriggerEvent(GameEvent.AddSayTextItem, eventParameter);
+		eventParameter.p1 = text;
+		EventMgr.Instance.TriggerEvent(GameEvent.AddSayTextItem, eventParameter);
 
 	}
 
 	public void OnInput(string val)
 	{
 		VarData vd = new VarData();
-		vd.type = VarType.VAR_string;
-		vd.rawString = val.Trim();
+		vd.m_type = VarType.VAR_string;
+		vd.strValue = val.Trim();
 
 		
 
-		VarMgr.instance.SetVarData(inputVarName, vd);
+		VarMgr.Instance.SetVarData(inputVarName, vd);
 
-		AddTextItem(text + val);
+		AddTextItem(inputText + val);
 
 		
 		// After input the story jumps when a target block is given, and only otherwise continues
@@ -212,11 +213,11 @@ public class SayProc : SayBase
 		if (  inputBlockName.Length > 0)
 		{
 			
-			StoryShowMgr.instance.RunBlock(inputBlockName);
+			StoryShowMgr.Instance.RunBlock(inputBlockName);
 
-		}else if (onComplete != null)
+		}else if (runOverCB != null)
 		{
-            onComplete();
+            runOverCB();
         }
 		
 	}

@@ -31,30 +31,30 @@ public class StoryItemView : MonoBehaviour
 
     void OnEnable()
     { 
-        EventMgr.instance.AddListener(GameEvent.RESET_GAME, OnResetGame);
+        EventMgr.Instance.AddListener(GameEvent.RESET_GAME, OnResetGame);
 
-        EventMgr.instance.AddListener(GameEvent.showItem_waitShortItem, On_showItem_waitShortItem);
-        EventMgr.instance.AddListener(GameEvent.showItem_waitLong, On_showItem_waitLong);
-        EventMgr.instance.AddListener(GameEvent.showItem_choiceItem, On_showItem_choiceItem);
-        EventMgr.instance.AddListener(GameEvent.showItem_inputBoxItem, On_showItem_inputBoxItem);
-        EventMgr.instance.AddListener(GameEvent.showItem_HideAll, On_showItem_HideAll);
-        EventMgr.instance.AddListener(GameEvent.AddSayTextItem, On_AddSayTextItem);
-        EventMgr.instance.AddListener(GameEvent.addItemObj, On_addItemObj);
-        EventMgr.instance.AddListener(GameEvent.loadRecordItem, On_loadRecordItem);
+        EventMgr.Instance.AddListener(GameEvent.showItem_waitShortItem, On_showItem_waitShortItem);
+        EventMgr.Instance.AddListener(GameEvent.showItem_waitLong, On_showItem_waitLong);
+        EventMgr.Instance.AddListener(GameEvent.showItem_choiceItem, On_showItem_choiceItem);
+        EventMgr.Instance.AddListener(GameEvent.showItem_inputBoxItem, On_showItem_inputBoxItem);
+        EventMgr.Instance.AddListener(GameEvent.showItem_HideAll, On_showItem_HideAll);
+        EventMgr.Instance.AddListener(GameEvent.AddSayTextItem, On_AddSayTextItem);
+        EventMgr.Instance.AddListener(GameEvent.addItemObj, On_addItemObj);
+        EventMgr.Instance.AddListener(GameEvent.loadRecordItem, On_loadRecordItem);
     }
 
     void OnDisable()
     {
-        EventMgr.instance.RemoveListener(GameEvent.RESET_GAME, OnResetGame);
+        EventMgr.Instance.RemoveListener(GameEvent.RESET_GAME, OnResetGame);
 
-        EventMgr.instance.RemoveListener(GameEvent.showItem_waitShortItem, On_showItem_waitShortItem);
-        EventMgr.instance.RemoveListener(GameEvent.showItem_waitLong, On_showItem_waitLong);
-        EventMgr.instance.RemoveListener(GameEvent.showItem_choiceItem, On_showItem_choiceItem);
-        EventMgr.instance.RemoveListener(GameEvent.showItem_inputBoxItem, On_showItem_inputBoxItem);
-        EventMgr.instance.RemoveListener(GameEvent.showItem_HideAll, On_showItem_HideAll);
-        EventMgr.instance.RemoveListener(GameEvent.AddSayTextItem, On_AddSayTextItem);
-        EventMgr.instance.RemoveListener(GameEvent.addItemObj, On_addItemObj);
-        EventMgr.instance.RemoveListener(GameEvent.loadRecordItem, On_loadRecordItem);
+        EventMgr.Instance.RemoveListener(GameEvent.showItem_waitShortItem, On_showItem_waitShortItem);
+        EventMgr.Instance.RemoveListener(GameEvent.showItem_waitLong, On_showItem_waitLong);
+        EventMgr.Instance.RemoveListener(GameEvent.showItem_choiceItem, On_showItem_choiceItem);
+        EventMgr.Instance.RemoveListener(GameEvent.showItem_inputBoxItem, On_showItem_inputBoxItem);
+        EventMgr.Instance.RemoveListener(GameEvent.showItem_HideAll, On_showItem_HideAll);
+        EventMgr.Instance.RemoveListener(GameEvent.AddSayTextItem, On_AddSayTextItem);
+        EventMgr.Instance.RemoveListener(GameEvent.addItemObj, On_addItemObj);
+        EventMgr.Instance.RemoveListener(GameEvent.loadRecordItem, On_loadRecordItem);
 
     }
 
@@ -107,7 +107,7 @@ public class StoryItemView : MonoBehaviour
     void On_addItemObj(GameEvent _type, EventParameter _para)
     {
         ChildData childData = addItem(_para.gameobject);
-        StoryShowMgr.instance.AddItemRecord((SayItemType)_para.p2, _para.p1, (int)childData.childOrder);
+        StoryShowMgr.Instance.AddItemRecord((SayItemType)_para.p2, _para.p1, (int)childData.posY);
     }
 
     
@@ -115,11 +115,11 @@ public class StoryItemView : MonoBehaviour
 
     public void AddTextItem(string itemstr)
     {
-        Object res = Resources.Load(SayProc.saySKJLink);
+        Object res = Resources.Load(SayProc.SAY_ITEM_PATH);
         GameObject testItem = Instantiate(res) as GameObject;
         SayItem skj = testItem.GetComponent<SayItem>();
-        skj.cardText = StringUtil.format(itemstr); 
-        StoryShowMgr.instance.addItem(testItem,SayItemType.normalText, skj.cardText);
+        skj.Text = StringUtil.format(itemstr); 
+        StoryShowMgr.Instance.addItem(testItem,SayItemType.normalText, skj.Text);
         skj.showEffect();
     }
 
@@ -130,23 +130,23 @@ public class StoryItemView : MonoBehaviour
         {
             case SayItemType.normalText:
 
-                Object res = Resources.Load(SayProc.saySKJLink);
+                Object res = Resources.Load(SayProc.SAY_ITEM_PATH);
                 GameObject testItem = Instantiate(res) as GameObject;
                 SayItem skj = testItem.GetComponent<SayItem>();
-                skj.cardText = record.strParam;
+                skj.Text = record.strParam;
                 insert(testItem, record.p1);
                 break;
             case SayItemType.choiceText:
 
-                Object choiceObj = Resources.Load(ChoiceProc.choiceSayLink);
+                Object choiceObj = Resources.Load(ChoiceProc.CHOICE_OVER_ITEM_PATH);
                 GameObject choice = Instantiate(choiceObj) as GameObject;
                 ChoiceOverItem choiceOver = choice.GetComponent<ChoiceOverItem>();
-                choiceOver.textString = record.strParam;
+                choiceOver.Text = record.strParam;
                 insert(choice, record.p1);
                 break;
             case SayItemType.splite:
 
-                Object spr = Resources.Load(ChoiceProc.splitLink);
+                Object spr = Resources.Load(ChoiceProc.SPLITE_ITEM_PATH);
                 GameObject spItem = Instantiate(spr) as GameObject;
                 insert(spItem, record.p1);
                 break;

@@ -46,12 +46,12 @@ public class VarData {
         {
             if (this.m_type == VarType.VAR_var)
             {
-                VarData a = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData a = VarMgr.Instance.GetVarData(this.m_varName);
                 return a.boolValue;
             }
             if (this.m_type == VarType.VAR_function)
             {
-                VarData a = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData a = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 return a.boolValue;
             }
             else
@@ -82,12 +82,12 @@ public class VarData {
         {
             if (this.m_type == VarType.VAR_var)
             {
-                VarData a = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData a = VarMgr.Instance.GetVarData(this.m_varName);
                 return a.strValue;
             }
             if (this.m_type == VarType.VAR_function)
             {
-                VarData a = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData a = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 return a.strValue;
             }
             else if (this.m_type == VarType.VAR_string)
@@ -109,13 +109,13 @@ public class VarData {
             int ret = 0;
             if (this.m_type == VarType.VAR_var)
             {
-                VarData a = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData a = VarMgr.Instance.GetVarData(this.m_varName);
                 ret = a.intValue;
             }
             else
             if (this.m_type == VarType.VAR_function)
             {
-                VarData a = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData a = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 ret = a.intValue;
             }
             else
@@ -151,12 +151,12 @@ public class VarData {
         {
             if (this.m_type == VarType.VAR_var)
             {
-                VarData a = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData a = VarMgr.Instance.GetVarData(this.m_varName);
                 return a.floatValue;
             }
             if (this.m_type == VarType.VAR_function)
             {
-                VarData a = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData a = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 return a.floatValue;
             }
             else
@@ -214,11 +214,11 @@ public class VarData {
                 this.strValue = this.strValue + r.strValue;
                 return this;
             case VarType.VAR_var:
-                VarData realMyVar = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData realMyVar = VarMgr.Instance.GetVarData(this.m_varName);
                 realMyVar.add(r);
                 return realMyVar;
             case VarType.VAR_array:
-                VarData arrayV = ArrayMgr.GetInstance().GetVarData(m_arrayName, arrayIndex);
+                VarData arrayV = ArrayMgr.Instance.GetVarData(m_arrayName, arrayIndex);
                 arrayV.add(r);
                 return arrayV;
             case VarType.VAR_function:
@@ -275,10 +275,10 @@ public class VarData {
                 re.m_type = this.m_type;
                 break;
             case VarType.VAR_var:
-                VarData re_varValue = VarMgr.GetInstance().GetVarData(m_varName);
+                VarData re_varValue = VarMgr.Instance.GetVarData(m_varName);
                 if (re_varValue == null)
                 {
-                    LogMgr.GetInstance().Invoke(string.Format("找不到变量:{0}",m_varName));
+                    LogMgr.LogOutput(string.Format("找不到变量:{0}",m_varName));
                 }
                 else
                 {
@@ -287,11 +287,11 @@ public class VarData {
                 }
                 break;
             case VarType.VAR_array:
-                VarData re_arrayValue = ArrayMgr.GetInstance().GetVarData(this.m_arrayName, arrayIndex);
+                VarData re_arrayValue = ArrayMgr.Instance.GetVarData(this.m_arrayName, arrayIndex);
                 re = re_arrayValue.getValueVar();
                 break;
             case VarType.VAR_function:
-                VarData func = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData func = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 re = func.getValueVar();
                 break;
         }
@@ -313,16 +313,16 @@ public class VarData {
             case VarType.VAR_string:
                 return this.strValue;
             case VarType.VAR_var:
-                VarData realMyVar = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData realMyVar = VarMgr.Instance.GetVarData(this.m_varName);
                 return realMyVar.getString();
             case VarType.VAR_array:
-                VarData arrayV = ArrayMgr.GetInstance().GetVarData(this.m_arrayName, arrayIndex);
+                VarData arrayV = ArrayMgr.Instance.GetVarData(this.m_arrayName, arrayIndex);
                 return arrayV.getString();
             case VarType.VAR_function:
-                VarData a = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData a = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 return a.getString();
         }
-        LogMgr.GetInstance().Invoke("getString 类型未知:" + this.m_type.ToString());
+        LogMgr.LogOutput("getString 类型未知:" + this.m_type.ToString());
         return "none";
     }
 
@@ -340,22 +340,22 @@ public class VarData {
             case VarType.VAR_string:
                 return this.strValue == r.strValue;
             case VarType.VAR_var:
-                VarData realMyVar = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData realMyVar = VarMgr.Instance.GetVarData(this.m_varName);
                 if (realMyVar == null)
                 {
-                    LogMgr.GetInstance().Invoke("找不到变量:"+this.m_varName);
+                    LogMgr.LogOutput("找不到变量:"+this.m_varName);
                     return false;
                 }
                 return realMyVar.eq(r);
 
             case VarType.VAR_array:
-                VarData arrayV = ArrayMgr.GetInstance().GetVarData(this.m_arrayName, arrayIndex);
+                VarData arrayV = ArrayMgr.Instance.GetVarData(this.m_arrayName, arrayIndex);
                 return arrayV.eq(r);
             case VarType.VAR_function:
-                VarData func = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData func = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 return func.eq(r);
         }
-        LogMgr.GetInstance().Invoke("eq 类型未知:" + this.m_type.ToString());
+        LogMgr.LogOutput("eq 类型未知:" + this.m_type.ToString());
         return false;
     }
 
@@ -376,17 +376,17 @@ public class VarData {
                 return false;
 
             case VarType.VAR_var:
-                VarData realMyVar = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData realMyVar = VarMgr.Instance.GetVarData(this.m_varName);
                 return realMyVar.gte(r);
 
             case VarType.VAR_array:
-                VarData arrayV = ArrayMgr.GetInstance().GetVarData(this.m_arrayName, arrayIndex);
+                VarData arrayV = ArrayMgr.Instance.GetVarData(this.m_arrayName, arrayIndex);
                 return arrayV.gte(r);
             case VarType.VAR_function:
-                VarData func = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData func = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 return func.gte(r);
         }
-        LogMgr.GetInstance().Invoke("gte 类型未知:" + this.m_type.ToString());
+        LogMgr.LogOutput("gte 类型未知:" + this.m_type.ToString());
         return false;
     }
 
@@ -407,17 +407,17 @@ public class VarData {
                 return false;
 
             case VarType.VAR_var:
-                VarData realMyVar = VarMgr.GetInstance().GetVarData(this.m_varName);
+                VarData realMyVar = VarMgr.Instance.GetVarData(this.m_varName);
                 return realMyVar.lte(r);
 
             case VarType.VAR_array:
-                VarData arrayV = ArrayMgr.GetInstance().GetVarData(this.m_arrayName, arrayIndex);
+                VarData arrayV = ArrayMgr.Instance.GetVarData(this.m_arrayName, arrayIndex);
                 return arrayV.lte(r);
             case VarType.VAR_function:
-                VarData func = FunctionMgr.GetInstance().Call(this.m_functionName, this.m_argsList);
+                VarData func = FunctionMgr.Instance.Call(this.m_functionName, this.m_argsList);
                 return func.lte(r);
         }
-        LogMgr.GetInstance().Invoke("lte 类型未知:" + this.m_type.ToString());
+        LogMgr.LogOutput("lte 类型未知:" + this.m_type.ToString());
         return false;
     }
     #endregion
@@ -505,7 +505,7 @@ public class VarData {
             temp = new VarData();
             temp.parse(a);
             args.Add(temp);
-            StoryDataMgr.wx.logLine(string.Empty);
+            StoryDataMgr.Instance.logLine(string.Empty);
         }
         else
         {

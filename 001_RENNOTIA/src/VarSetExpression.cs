@@ -32,9 +32,9 @@ public class VarSetExpression
     string m_varName;
 
     /// <summary>
-    /// 用于操作数组
+    /// 用于操作数组; -1 when the target is a plain variable
     /// </summary>
-    int m_array_Index;
+    int m_array_Index = -1;
 
     Regex m_regNot = new Regex(@"\s*not\s*$(\w+)\s*");
 
@@ -65,7 +65,7 @@ public class VarSetExpression
                     this.m_varName = m.Groups[1].Value;
                     this.m_opType = SetOprateType.SetValue;
                     SetRight(m.Groups[3].Value);
-                    StoryDataMgr.wx.log(string.Format(" 值表达式: {0} {1} {2} {3} ", this.m_varName, this.m_opType.ToString(), this.m_rightVar.m_type.ToString(), m.Groups[3].Value));
+                    StoryDataMgr.Instance.log(string.Format(" 值表达式: {0} {1} {2} {3} ", this.m_varName, this.m_opType.ToString(), this.m_rightVar.m_type.ToString(), m.Groups[3].Value));
                 }
                 return;
             }
@@ -74,8 +74,17 @@ public class VarSetExpression
             {
                 this.m_varName = m.Groups[1].Value;
                 this.m_opType = SetOprateType.SelfAdd;
-                SetRight(m.Groups[2].Value);
-                StoryDataMgr.wx.log(string.Format(" 函数表达式: {0} {1}    ", this.m_varName, this.m_opType.ToString()));
+                // ++ adds 1, -- adds -1; any other operator here is unknown.
+                if (m.Groups[2].Value != "++" && m.Groups[2].Value != "--")
+                {
+                    Debug.LogError("未知操作符:" + m.Groups[2].Value);
+                    this.m_opType = SetOprateType.none;
+                    return;
+                }
+                this.m_rightVar = new VarData();
+                this.m_rightVar.intValue = 1;
+                this.m_rightVar.isNeg = m.Groups[2].Value == "--";
+                StoryDataMgr.Instance.log(string.Format(" 函数表达式: {0} {1}    ", this.m_varName, this.m_opType.ToString()));
                 return;
             }
             m = this.m_regArrayUnShift.Match(expression);
@@ -84,7 +93,7 @@ public class VarSetExpression
                 this.m_varName = m.Groups[1].Value;
                 this.m_opType = SetOprateType.unshift;
                 SetRight(m.Groups[2].Value);
-                StoryDataMgr.wx.log(string.Format(" 函数表达式: {0} {1} {2}   ", this.m_varName, this.m_opType.ToString(),this.m_rightVar.m_type.ToString()));
+                StoryDataMgr.Instance.log(string.Format(" 函数表达式: {0} {1} {2}   ", this.m_varName, this.m_opType.ToString(),this.m_rightVar.m_type.ToString()));
                 return;
             }
 
@@ -95,12 +104,12 @@ public class VarSetExpression
                 this.m_array_Index = int.Parse(m.Groups[2].Value);
                 this.m_opType = SetOprateType.SetValue;
                 SetRight(m.Groups[4].Value);
-                StoryDataMgr.wx.log(string.Format(" 数组表达式: {0}[{1}] {2} {3} {4} ", this.m_varName, this.m_array_Index, this.m_opType.ToString(), this.m_rightVar.m_type.ToString(), m.Groups[4].Value));
+                StoryDataMgr.Instance.log(string.Format(" 数组表达式: {0}[{1}] {2} {3} {4} ", this.m_varName, this.m_array_Index, this.m_opType.ToString(), this.m_rightVar.m_type.ToString(), m.Groups[4].Value));
                 return;
             }
 
 
-            StoryDataMgr.wx.log("\n");
+            StoryDataMgr.Instance.log("\n");
             Debug.Log("VarSetExpression 没有匹配到 :" + expression);
         }
         catch (System.Exception ex)
@@ -115,21 +124,30 @@ public class VarSetExpression
     #region 运行
     public void run()
     {
+        if (this.m_opType == SetOprateType.SetValue && this.m_array_Index >= 0)
+        {
+            VarData element = ArrayMgr.Instance.GetVarData(this.m_varName, this.m_array_Index);
+            if (element != null)
+            {
+                element.setValue(this.m_rightVar.getValueVar());
+            }
+        }
+        else
         if (this.m_opType == SetOprateType.SetValue)
         {
-            VarMgr.GetInstance().SetVarData(this.m_varName, this.m_rightVar.getValueVar());
+            VarMgr.Instance.SetVarData(this.m_varName, this.m_rightVar.getValueVar());
         }
         else
             if (this.m_opType == SetOprateType.SelfAdd)
         {
-            VarData oldVar = VarMgr.GetInstance().GetVarData(this.m_varName);
+            VarData oldVar = VarMgr.Instance.GetVarData(this.m_varName);
             oldVar = oldVar.add(this.m_rightVar);
-            VarMgr.GetInstance().SetVarData(this.m_varName, oldVar);
+            VarMgr.Instance.SetVarData(this.m_varName, oldVar);
         }
             else
                 if (this.m_opType == SetOprateType.unshift)
         {
-            ArrayMgr.GetInstance().unshift(m_varName, m_rightVar);
+            ArrayMgr.Instance.unshift(m_varName, m_rightVar);
         }
     }
     #endregion

@@ -28,9 +28,9 @@ public class VarSetProc : SayBase
 		{
 			ve.run();
 		}
-		if (onComplete != null)
+		if (runOverCB != null)
 		{
-			onComplete();
+			runOverCB();
 		}
 	}
 
@@ -39,9 +39,9 @@ public class VarSetProc : SayBase
 	public IEnumerator delayRunOver(float delayTime)
 	{
 		yield return new WaitForSeconds(delayTime);
-		if (onComplete != null)
+		if (runOverCB != null)
 		{
-			onComplete();
+			runOverCB();
 		}
 	}
 
@@ -97,7 +97,7 @@ public class BinaryExpression
 	public VarData getValue()
 	{
 		VarData retVd = new VarData();
-		retVd.type = VarType.VAR_int;
+		retVd.m_type = VarType.VAR_int;
 		switch (opType)
 		{
 			case BinaryOperator.add:
@@ -145,10 +145,10 @@ public class BinaryExpression
 		// Three or more remaining tokens become a nested expression on the left.
 		if (index - 1 > 0)
 		{
-			varLef.type = VarType.Var_BinaryExp;
+			varLef.m_type = VarType.Var_BinaryExp;
 
 
-			varLef.binaryExpX = new BinaryExpression( strs.GetRange(0, index + 1));
+			varLef.binaryExpression = new BinaryExpression( strs.GetRange(0, index + 1));
 
 		}
 		else if (index - 1 == 0)//剩余个数是-[].
@@ -158,7 +158,7 @@ public class BinaryExpression
 			// 检验是否有负数
 			if (strs[index] == "-")
 			{
-				varLef.isMinusNum = true;
+				varLef.isNeg = true;
 			}
 		}
 		else if (index == 0)
