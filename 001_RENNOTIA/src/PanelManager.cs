@@ -75,8 +75,7 @@ public class PanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the dialog over the shown panel; dialogs of the same group hide each other, and those
-    /// hidden are shown again when it hides.
+    /// Shows the dialog over the shown panel; dialogs of the same group hide each other.
     /// </summary>
     public PanelBase ShowDialog(string name, bool b = true, int group = 99)
     {
@@ -88,7 +87,7 @@ public class PanelManager : MonoBehaviour
         MutexDialogMgr mutex = MainPanelMgr.Instance.mutex_dialog_mgr;
         if (!mRegDialogs.Contains(dialog.gameObject))
         {
-            mutex.regDialog(dialog.gameObject, true, group);
+            mutex.regDialog(dialog.gameObject, false, group);
             mRegDialogs.Add(dialog.gameObject);
         }
         mutex.showDialog(dialog.gameObject, true);
