@@ -25,28 +25,31 @@ public class ConnectMgr : MonoBehaviour
     {
         
         // The cast requires the stored value to be a string or null.
-        string accountID = (string)ConfigMgr.S.GetData("accountID");
-        AccountMgr.S.accountID = accountID;
+        string accountID = (string)ConfigMgr.Instance.GetData("accountID");
+        AccountMgr.Instance.accountID = accountID;
 
-        CoreEntry.S.ThreadLog("----------------------init-------------------------------");
+        CoreEntry.gNetService.ThreadLog("----------------------init-------------------------------");
 
         
         //消息派发必须绑定协议
-        CoreEntry.S.AddListener(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_LOGIN_RES, OnLoginRes); //监听特定的协议
-        CoreEntry.S.AddListener(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_REGISTER_RES, OnRegisterRes); //监听特定的协议
-        CoreEntry.S.AddListener(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_DATE_RES, OnAccountData);//监听特定的协议
-        CoreEntry.S.AddListener(proto.EnumDefines.Cmds.CMD_SEND_FAILED, OnSendFailed);//监听特定的协议
+        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.ACCOUNT_LOGIN, OnLoginRes); //监听特定的协议
+        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.ACCOUNT_REGISTER, OnRegisterRes); //监听特定的协议
+        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.ACCOUNT_REQ_DATA, OnAccountData);//监听特定的协议
+        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.SOCKET_ERROR_send_Failed, OnSendFailed);//监听特定的协议
         
 
 
 
         
         // Callbacks are bound before connect so the first connection result reaches Connected.
-        CoreEntry.S.bindConnect(Connected);
-        CoreEntry.S.bindConnectClose(ConnectClose);
-        CoreEntry.S.bindConnectError(ConnectError);
+        CoreEntry.gNetService.bindConnect(Connected);
+        CoreEntry.gNetService.bindConnectClose(ConnectClose);
+        CoreEntry.gNetService.bindConnectError(ConnectError);
 
-        CoreEntry.S.connect(ServerIP, ServerPort);
+        // The settings' address when set; the constants above are the fallback.
+        ServerIP = ConfigMgr.Instance.GetData<string>("ServerIP", ServerIP);
+        ServerPort = ConfigMgr.Instance.GetData<int>("ServerPort", ServerPort);
+        CoreEntry.gNetService.connect(ServerIP, ServerPort);
         
     }
 
@@ -57,7 +60,7 @@ public class ConnectMgr : MonoBehaviour
     void OnSendFailed(int index, RENNOTIA.EventParameter evt)
     {
         proto.RootMsg.RootMessage msg = ProtobufUtility.parse<proto.RootMsg.RootMessage>(evt);
-        LogMgr.S.Invoke("消息发送失败:"+msg.cmdId);
+        LogMgr.LogOutput("消息发送失败:"+msg.cmdId);
 
     }
 
@@ -74,25 +77,25 @@ public class ConnectMgr : MonoBehaviour
             {
                 // The stored account is cleared and a new clientRandCode replaces the old one
                 // before registering, so later requests use the new code.
-                ConfigMgr.S.setData("accountID",string.Empty);
-                AccountMgr.S.accountID= string.Empty;
+                ConfigMgr.Instance.setData("accountID",string.Empty);
+                AccountMgr.Instance.accountID= string.Empty;
 
                 string clientRandCode = Guid.NewGuid().ToString("N");
-                ConfigMgr.S.setData("clientRandCode", clientRandCode);
+                ConfigMgr.Instance.setData("clientRandCode", clientRandCode);
 
                 proto.AccountMsg.AccountRegisterReq req = new proto.AccountMsg.AccountRegisterReq();
                 req.clientRandCode = clientRandCode;
-                CoreEntry.S.send(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_REGISTER_REQ, req);
+                CoreEntry.gNetService.send(proto.EnumDefines.Cmds.ACCOUNT_REGISTER, req);
             }
 
             return;
         }
 
 
-        LogMgr.S.Invoke(res.accountID.ToString()+"  packID:"+evt.head.packID);
+        LogMgr.LogOutput(res.accountID.ToString()+"  packID:"+evt.wp.packID);
 
        // Account data is requested only after a successful login, with an empty body.
-       CoreEntry.S.send(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_DATE_REQ, null);
+       CoreEntry.gNetService.send(proto.EnumDefines.Cmds.ACCOUNT_REQ_DATA, null);
 
     }
 
@@ -111,11 +114,12 @@ public class ConnectMgr : MonoBehaviour
 
       
 
-        LogMgr.S.Invoke(res.accountID.ToString()+ "  accountID:"+res.accountID);
+        LogMgr.LogOutput(res.accountID.ToString()+ "  accountID:"+res.accountID);
 
         // The id is saved to config so it survives restarts. This handler does not send a login.
-        ConfigMgr.S.setData("accountID", res.accountID);
-        AccountMgr.S.accountID = res.accountID;
+        ConfigMgr.Instance.setData("accountID", res.accountID);
+        ConfigMgr.Instance.Flush();
+        AccountMgr.Instance.accountID = res.accountID;
 
 
     }
@@ -133,10 +137,10 @@ public class ConnectMgr : MonoBehaviour
             return;
         }
 
-        LogMgr.S.Invoke(res.accountID.ToString() + "OnAccountData  Diamonds:" + res.diamonds);
+        LogMgr.LogOutput(res.accountID.ToString() + "OnAccountData  Diamonds:" + res.diamonds);
        
         
-        AccountMgr.S.setAccountData(res);
+        AccountMgr.Instance.setAccountData(res);
 
        
 
@@ -154,10 +158,10 @@ public class ConnectMgr : MonoBehaviour
         CancelInvoke("connect");
 
         
-        CoreEntry.S.connect(ServerIP, ServerPort);
-        CoreEntry.S.bindConnect(Connected);
-        CoreEntry.S.bindConnectClose(ConnectClose);
-        CoreEntry.S.bindConnectError(ConnectError);
+        CoreEntry.gNetService.connect(ServerIP, ServerPort);
+        CoreEntry.gNetService.bindConnect(Connected);
+        CoreEntry.gNetService.bindConnectClose(ConnectClose);
+        CoreEntry.gNetService.bindConnectError(ConnectError);
     }
 
     void repeat()
@@ -167,13 +171,13 @@ public class ConnectMgr : MonoBehaviour
     public void Connected(bool result, System.Net.IPEndPoint ip)
     {
 
-        LogMgr.S.Invoke("连接:"+result);
+        LogMgr.LogOutput("连接:"+result);
         if (!result)
         {
 
             // Tips appear only when longDelayCount is above 0. With the default 0, failures are
             // only logged.
-            int vv = ConfigMgr.S.GetData<int>("longDelayCount", 0);
+            int vv = ConfigMgr.Instance.GetData<int>("longDelayCount", 0);
             if (vv > 0)
                 RENNOTIA.Tips.show("网络连接失败!", "Connected", 2f);
 
@@ -195,15 +199,15 @@ public class ConnectMgr : MonoBehaviour
     private void delayLogin()
     {
 
-        string accountID = (string)ConfigMgr.S.GetData("accountID");
+        string accountID = (string)ConfigMgr.Instance.GetData("accountID");
 
 
-        string clientRandCode = (string)ConfigMgr.S.GetData("clientRandCode");
+        string clientRandCode = (string)ConfigMgr.Instance.GetData("clientRandCode");
         // The code is generated once and stored, then reused by every later request.
         if(clientRandCode == null)
         {
              clientRandCode = Guid.NewGuid().ToString("N");
-            ConfigMgr.S.setData("clientRandCode", clientRandCode);
+            ConfigMgr.Instance.setData("clientRandCode", clientRandCode);
         }
 
 
@@ -214,15 +218,15 @@ public class ConnectMgr : MonoBehaviour
             //请求注册账号
             proto.AccountMsg.AccountRegisterReq req = new proto.AccountMsg.AccountRegisterReq();
             req.clientRandCode = clientRandCode;
-            CoreEntry.S.send(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_REGISTER_REQ, req);
+            CoreEntry.gNetService.send(proto.EnumDefines.Cmds.ACCOUNT_REGISTER, req);
         }
         else
-        if(AccountMgr.S.loginAccountID <= 0L ) //没有AccountID 重连属于断线，此时请求登录
+        if(AccountMgr.Instance.loginAccountID <= 0L ) //没有AccountID 重连属于断线，此时请求登录
         {
             proto.AccountMsg.AccountLoginReq req = new proto.AccountMsg.AccountLoginReq();
             req.accountID = accountID;
             req.clientRandCode = clientRandCode;
-            CoreEntry.S.send(proto.EnumDefines.Cmds.CMD_C2S_ACCOUNT_LOGIN_REQ, req);
+            CoreEntry.gNetService.send(proto.EnumDefines.Cmds.ACCOUNT_LOGIN, req);
         }
        
     }
@@ -234,7 +238,7 @@ public class ConnectMgr : MonoBehaviour
     /// </summary>
     public void ConnectClose()
     {
-        LogMgr.SE.Invoke("连接关闭");
+        LogMgr.LogError("连接关闭");
     }
 
     /// <summary>
@@ -243,8 +247,8 @@ public class ConnectMgr : MonoBehaviour
     /// <param name="errorCode">Error code.</param>
     public void ConnectError(int errorCode)
     {
-        LogMgr.SE.Invoke("连接出错"+errorCode);
-        int vv = ConfigMgr.S.GetData<int>("longDelayCount", 0);
+        LogMgr.LogError("连接出错"+errorCode);
+        int vv = ConfigMgr.Instance.GetData<int>("longDelayCount", 0);
         if (vv > 0)
             RENNOTIA.Tips.show("网络连接出错 !errorCode:" + errorCode, "ConnectError", 2f);
 
@@ -256,7 +260,7 @@ public class ConnectMgr : MonoBehaviour
 
     void ClearSends()
     {
-        CoreEntry.S.ClearSends();
+        CoreEntry.gNetService.ClearSends();
     }
 
 }

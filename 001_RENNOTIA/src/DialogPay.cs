@@ -25,14 +25,14 @@ public class DialogPay : PanelBase
     void OnEnable()
     {
         label_diamond.text = AccountMgr.Instance.diamond.ToString();
-        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.SCmd_ACCOUNT_PAY, OnPayResult);
+        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.ACCOUNT_PAY_DIAMOND, OnPayResult);
         // Test purchase buttons are shown only in debug mode.
         m_testBtnGrid.SetActive(LogMgr.IsDebugMode);
     }
 
     void OnDisable()
     {
-        CoreEntry.gNetService.RemoveListener(proto.EnumDefines.Cmds.SCmd_ACCOUNT_PAY, OnPayResult);
+        CoreEntry.gNetService.RemoveListener(proto.EnumDefines.Cmds.ACCOUNT_PAY_DIAMOND, OnPayResult);
     }
 
     public static void Show()

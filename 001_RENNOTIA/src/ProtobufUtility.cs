@@ -38,7 +38,7 @@ public class ProtobufUtility
     {
         if (evt.wp == null || evt.wp.msgData == null)
         {
-            LogMgr.GetInstance().Invoke("非法请求");
+            LogMgr.LogOutput("非法请求");
             return default(T);
         } 
         using (MemoryStream ms = new MemoryStream(evt.wp.msgData))

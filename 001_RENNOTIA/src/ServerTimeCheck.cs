@@ -23,7 +23,7 @@ public class ServerTimeCheck : MonoBehaviour
     void Start()
     {
     
-        CoreEntry.gEventDispatch.AddListener(Cmds.REQ_GET_SERVERTIME, OnServerTime);
+        CoreEntry.gNetService.AddListener(Cmds.Net_ServerTime, OnServerTime);
         StartCoroutine(checkUpdate());
         first_Start_redalTime = RealTime.time;
         first_start_Time_cd = TimeUtil.GetSecond();
@@ -37,8 +37,8 @@ public class ServerTimeCheck : MonoBehaviour
 
             proto.AccountMsg.ServerTimeReq req = new proto.AccountMsg.ServerTimeReq();
             req.ReqTime = TimeUtil.GetSecondMill();
-            req.accountID = AccountMgr.GetInstance().accountID;
-            CoreEntry.gEventDispatch.send(Cmds.REQ_GET_SERVERTIME, req);
+            req.accountID = AccountMgr.Instance.accountID;
+            CoreEntry.gNetService.send(Cmds.Net_ServerTime, req);
 
             checkClientTimeChift();
 
@@ -71,7 +71,7 @@ public class ServerTimeCheck : MonoBehaviour
 
 
 
-        LogMgr.GetInstance().Invoke(string.Format("OnServerTime: u {0:#.##}    s {1}  {2}", utcTime, serverTime, dif));
+        LogMgr.LogOutput(string.Format("OnServerTime: u {0:#.##}    s {1}  {2}", utcTime, serverTime, dif));
 
         // 2 确认 服务器时间是否异常
         if (System.Math.Abs(dif) > 10000 * 2)
@@ -99,7 +99,7 @@ public class ServerTimeCheck : MonoBehaviour
 
     void showChiftMsgClientTime()
     {
-        if (LogMgr.DebugMode)
+        if (LogMgr.IsDebugMode)
         {
             // 通行证模式下  手机当前显示时间加快报错
             DialogMsgBox.Show("c " + Localization.Get("warnningTimeSpeed"));
@@ -110,8 +110,8 @@ public class ServerTimeCheck : MonoBehaviour
     void ReportChift()
     {
         proto.AccountMsg.ReportChiftReq req = new proto.AccountMsg.ReportChiftReq();
-        req.accountID = AccountMgr.GetInstance().accountID;
-        CoreEntry.gEventDispatch.send(Cmds.REQ_REPORTCHIEFT, req);
+        req.accountID = AccountMgr.Instance.accountID;
+        CoreEntry.gNetService.send(Cmds.REPORT_TimeSpeed_Chift, req);
     }
 
     void checkClientTimeChift()

@@ -1226,26 +1226,26 @@ namespace com.message
             ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             switch (value)
             {
-                case proto.EnumDefines.Cmds.LOGIN_RQ: ProtoWriter.WriteInt32(1, writer); break;
-                case proto.EnumDefines.Cmds.ACCOUNT_DATA_RQ: ProtoWriter.WriteInt32(2, writer); break;
-                case proto.EnumDefines.Cmds.REPORT_CHIFT_RQ: ProtoWriter.WriteInt32(8, writer); break;
-                case proto.EnumDefines.Cmds.SERVER_TIME_RQ: ProtoWriter.WriteInt32(9, writer); break;
-                case proto.EnumDefines.Cmds.SERVER_TIME_RS: ProtoWriter.WriteInt32(10, writer); break;
-                case proto.EnumDefines.Cmds.ACCOUNT_JUMPWAIT_RS: ProtoWriter.WriteInt32(11, writer); break;
-                case proto.EnumDefines.Cmds.ACCOUNT_REGISTER_RQ: ProtoWriter.WriteInt32(20, writer); break;
-                case proto.EnumDefines.Cmds.ACCOUNT_INFO_RQ: ProtoWriter.WriteInt32(50, writer); break;
-                case proto.EnumDefines.Cmds.ACCOUNT_PAY_RS: ProtoWriter.WriteInt32(100, writer); break;
-                case proto.EnumDefines.Cmds.DELAY_BEGIN_RQ: ProtoWriter.WriteInt32(201, writer); break;
-                case proto.EnumDefines.Cmds.DELAY_BEGIN_RS: ProtoWriter.WriteInt32(202, writer); break;
-                case proto.EnumDefines.Cmds.DELAY_END_RQ: ProtoWriter.WriteInt32(203, writer); break;
-                case proto.EnumDefines.Cmds.DELAY_END_RS: ProtoWriter.WriteInt32(204, writer); break;
-                case proto.EnumDefines.Cmds.DELAY_CLEAR_RQ: ProtoWriter.WriteInt32(210, writer); break;
-                case proto.EnumDefines.Cmds.DELAY_CLEAR_RS: ProtoWriter.WriteInt32(220, writer); break;
-                case proto.EnumDefines.Cmds.ACCOUNT_BASIS_RS: ProtoWriter.WriteInt32(251, writer); break;
+                case proto.EnumDefines.Cmds.msg_replay: ProtoWriter.WriteInt32(1, writer); break;
+                case proto.EnumDefines.Cmds.HartTest: ProtoWriter.WriteInt32(2, writer); break;
+                case proto.EnumDefines.Cmds.DELAY_BEGIN: ProtoWriter.WriteInt32(8, writer); break;
+                case proto.EnumDefines.Cmds.DELAY_END: ProtoWriter.WriteInt32(9, writer); break;
+                case proto.EnumDefines.Cmds.DELAY_CLEAR: ProtoWriter.WriteInt32(10, writer); break;
+                case proto.EnumDefines.Cmds.SET_SPEED: ProtoWriter.WriteInt32(11, writer); break;
+                case proto.EnumDefines.Cmds.STORY_BLOCK: ProtoWriter.WriteInt32(20, writer); break;
+                case proto.EnumDefines.Cmds.SIGN_PAY: ProtoWriter.WriteInt32(50, writer); break;
+                case proto.EnumDefines.Cmds.Group_Msg: ProtoWriter.WriteInt32(100, writer); break;
+                case proto.EnumDefines.Cmds.ACCOUNT_REGISTER: ProtoWriter.WriteInt32(201, writer); break;
+                case proto.EnumDefines.Cmds.ACCOUNT_LOGIN: ProtoWriter.WriteInt32(202, writer); break;
+                case proto.EnumDefines.Cmds.ACCOUNT_REQ_DATA: ProtoWriter.WriteInt32(203, writer); break;
+                case proto.EnumDefines.Cmds.ACCOUNT_PAY_DIAMOND: ProtoWriter.WriteInt32(204, writer); break;
+                case proto.EnumDefines.Cmds.PayInfo_ali: ProtoWriter.WriteInt32(210, writer); break;
+                case proto.EnumDefines.Cmds.Net_ServerTime: ProtoWriter.WriteInt32(220, writer); break;
+                case proto.EnumDefines.Cmds.REPORT_TimeSpeed_Chift: ProtoWriter.WriteInt32(251, writer); break;
                 // 1000 encodes as the two varint bytes E8 07. 9999 below encodes as 8F 4E.
-                case proto.EnumDefines.Cmds.S_COMMON_RS: ProtoWriter.WriteInt32(1000, writer); break;
-                case proto.EnumDefines.Cmds.S_ERROR_RS: ProtoWriter.WriteInt32(1001, writer); break;
-                case proto.EnumDefines.Cmds.WEB_ERROR_RS: ProtoWriter.WriteInt32(9999, writer); break;
+                case proto.EnumDefines.Cmds.SOCKET_ERROR: ProtoWriter.WriteInt32(1000, writer); break;
+                case proto.EnumDefines.Cmds.SOCKET_ERROR_send_Failed: ProtoWriter.WriteInt32(1001, writer); break;
+                case proto.EnumDefines.Cmds.CMD_MAX: ProtoWriter.WriteInt32(9999, writer); break;
                 // A value with no case throws instead of writing anything, for example an integer
                 // cast to Cmds that matches no member. The field header has already been written
                 // by then.
@@ -1262,25 +1262,25 @@ namespace com.message
             int num = reader.ReadInt32();
             switch (num)
             {
-                case 1: result = proto.EnumDefines.Cmds.LOGIN_RQ; break;
-                case 2: result = proto.EnumDefines.Cmds.ACCOUNT_DATA_RQ; break;
-                case 8: result = proto.EnumDefines.Cmds.REPORT_CHIFT_RQ; break;
-                case 9: result = proto.EnumDefines.Cmds.SERVER_TIME_RQ; break;
-                case 10: result = proto.EnumDefines.Cmds.SERVER_TIME_RS; break;
-                case 11: result = proto.EnumDefines.Cmds.ACCOUNT_JUMPWAIT_RS; break;
-                case 20: result = proto.EnumDefines.Cmds.ACCOUNT_REGISTER_RQ; break;
-                case 50: result = proto.EnumDefines.Cmds.ACCOUNT_INFO_RQ; break;
-                case 100: result = proto.EnumDefines.Cmds.ACCOUNT_PAY_RS; break;
-                case 201: result = proto.EnumDefines.Cmds.DELAY_BEGIN_RQ; break;
-                case 202: result = proto.EnumDefines.Cmds.DELAY_BEGIN_RS; break;
-                case 203: result = proto.EnumDefines.Cmds.DELAY_END_RQ; break;
-                case 204: result = proto.EnumDefines.Cmds.DELAY_END_RS; break;
-                case 210: result = proto.EnumDefines.Cmds.DELAY_CLEAR_RQ; break;
-                case 220: result = proto.EnumDefines.Cmds.DELAY_CLEAR_RS; break;
-                case 251: result = proto.EnumDefines.Cmds.ACCOUNT_BASIS_RS; break;
-                case 1000: result = proto.EnumDefines.Cmds.S_COMMON_RS; break;
-                case 1001: result = proto.EnumDefines.Cmds.S_ERROR_RS; break;
-                case 9999: result = proto.EnumDefines.Cmds.WEB_ERROR_RS; break;
+                case 1: result = proto.EnumDefines.Cmds.msg_replay; break;
+                case 2: result = proto.EnumDefines.Cmds.HartTest; break;
+                case 8: result = proto.EnumDefines.Cmds.DELAY_BEGIN; break;
+                case 9: result = proto.EnumDefines.Cmds.DELAY_END; break;
+                case 10: result = proto.EnumDefines.Cmds.DELAY_CLEAR; break;
+                case 11: result = proto.EnumDefines.Cmds.SET_SPEED; break;
+                case 20: result = proto.EnumDefines.Cmds.STORY_BLOCK; break;
+                case 50: result = proto.EnumDefines.Cmds.SIGN_PAY; break;
+                case 100: result = proto.EnumDefines.Cmds.Group_Msg; break;
+                case 201: result = proto.EnumDefines.Cmds.ACCOUNT_REGISTER; break;
+                case 202: result = proto.EnumDefines.Cmds.ACCOUNT_LOGIN; break;
+                case 203: result = proto.EnumDefines.Cmds.ACCOUNT_REQ_DATA; break;
+                case 204: result = proto.EnumDefines.Cmds.ACCOUNT_PAY_DIAMOND; break;
+                case 210: result = proto.EnumDefines.Cmds.PayInfo_ali; break;
+                case 220: result = proto.EnumDefines.Cmds.Net_ServerTime; break;
+                case 251: result = proto.EnumDefines.Cmds.REPORT_TimeSpeed_Chift; break;
+                case 1000: result = proto.EnumDefines.Cmds.SOCKET_ERROR; break;
+                case 1001: result = proto.EnumDefines.Cmds.SOCKET_ERROR_send_Failed; break;
+                case 9999: result = proto.EnumDefines.Cmds.CMD_MAX; break;
                 // An unlisted number throws. A peer that sends a command number with no case here
                 // fails at this point until the number is added to both this switch and the Write
                 // switch.
@@ -1296,11 +1296,11 @@ namespace com.message
             ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             switch (value)
             {
-                case proto.EnumDefines.EntityType.User: ProtoWriter.WriteInt32(1, writer); break;
-                case proto.EnumDefines.EntityType.Player: ProtoWriter.WriteInt32(5, writer); break;
-                case proto.EnumDefines.EntityType.Pet: ProtoWriter.WriteInt32(20, writer); break;
-                case proto.EnumDefines.EntityType.Item: ProtoWriter.WriteInt32(30, writer); break;
-                case proto.EnumDefines.EntityType.Map: ProtoWriter.WriteInt32(40, writer); break;
+                case proto.EnumDefines.EntityType.TYPE_player: ProtoWriter.WriteInt32(1, writer); break;
+                case proto.EnumDefines.EntityType.TYPE_spliter: ProtoWriter.WriteInt32(5, writer); break;
+                case proto.EnumDefines.EntityType.TYPE_otherPlayer: ProtoWriter.WriteInt32(20, writer); break;
+                case proto.EnumDefines.EntityType.TYPE_food: ProtoWriter.WriteInt32(30, writer); break;
+                case proto.EnumDefines.EntityType.TYPE_playerGive: ProtoWriter.WriteInt32(40, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, value); break;
             }
         }
@@ -1313,11 +1313,11 @@ namespace com.message
             int num = reader.ReadInt32();
             switch (num)
             {
-                case 1: result = proto.EnumDefines.EntityType.User; break;
-                case 5: result = proto.EnumDefines.EntityType.Player; break;
-                case 20: result = proto.EnumDefines.EntityType.Pet; break;
-                case 30: result = proto.EnumDefines.EntityType.Item; break;
-                case 40: result = proto.EnumDefines.EntityType.Map; break;
+                case 1: result = proto.EnumDefines.EntityType.TYPE_player; break;
+                case 5: result = proto.EnumDefines.EntityType.TYPE_spliter; break;
+                case 20: result = proto.EnumDefines.EntityType.TYPE_otherPlayer; break;
+                case 30: result = proto.EnumDefines.EntityType.TYPE_food; break;
+                case 40: result = proto.EnumDefines.EntityType.TYPE_playerGive; break;
                 default: reader.ThrowEnumException(typeof(proto.EnumDefines.EntityType), num); break;
             }
             return result;
@@ -1330,8 +1330,8 @@ namespace com.message
             ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             switch (value)
             {
-                case proto.EnumDefines.ErrorCode.REDIS_GET_ERROR: ProtoWriter.WriteInt32(8, writer); break;
-                case proto.EnumDefines.ErrorCode.REDIS_SET_ERROR: ProtoWriter.WriteInt32(9, writer); break;
+                case proto.EnumDefines.ErrorCode.haveNoAccount: ProtoWriter.WriteInt32(8, writer); break;
+                case proto.EnumDefines.ErrorCode.notEnoughDiamond: ProtoWriter.WriteInt32(9, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, value); break;
             }
         }
@@ -1345,24 +1345,24 @@ namespace com.message
             int num = reader.ReadInt32();
             switch (num)
             {
-                case 8: result = proto.EnumDefines.ErrorCode.REDIS_GET_ERROR; break;
-                case 9: result = proto.EnumDefines.ErrorCode.REDIS_SET_ERROR; break;
+                case 8: result = proto.EnumDefines.ErrorCode.haveNoAccount; break;
+                case 9: result = proto.EnumDefines.ErrorCode.notEnoughDiamond; break;
                 default: reader.ThrowEnumException(typeof(proto.EnumDefines.ErrorCode), num); break;
             }
             return result;
         }
         /// <summary>
-        /// Basis is 9 and the others are 1001 to 1003. For example, 1001 encodes as E9 07.
+        /// Module_socket is 9 and the others are 1001 to 1003. For example, 1001 encodes as E9 07.
         /// </summary>
         private static void Write(proto.EnumDefines.Modules value, ProtoWriter writer)
         {
             ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             switch (value)
             {
-                case proto.EnumDefines.Modules.Basis: ProtoWriter.WriteInt32(9, writer); break;
-                case proto.EnumDefines.Modules.Account: ProtoWriter.WriteInt32(1001, writer); break;
-                case proto.EnumDefines.Modules.Story: ProtoWriter.WriteInt32(1002, writer); break;
-                case proto.EnumDefines.Modules.Chift: ProtoWriter.WriteInt32(1003, writer); break;
+                case proto.EnumDefines.Modules.Module_socket: ProtoWriter.WriteInt32(9, writer); break;
+                case proto.EnumDefines.Modules.ACCOUNT: ProtoWriter.WriteInt32(1001, writer); break;
+                case proto.EnumDefines.Modules.Scene: ProtoWriter.WriteInt32(1002, writer); break;
+                case proto.EnumDefines.Modules.Item: ProtoWriter.WriteInt32(1003, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, value); break;
             }
         }
@@ -1375,10 +1375,10 @@ namespace com.message
             int num = reader.ReadInt32();
             switch (num)
             {
-                case 9: result = proto.EnumDefines.Modules.Basis; break;
-                case 1001: result = proto.EnumDefines.Modules.Account; break;
-                case 1002: result = proto.EnumDefines.Modules.Story; break;
-                case 1003: result = proto.EnumDefines.Modules.Chift; break;
+                case 9: result = proto.EnumDefines.Modules.Module_socket; break;
+                case 1001: result = proto.EnumDefines.Modules.ACCOUNT; break;
+                case 1002: result = proto.EnumDefines.Modules.Scene; break;
+                case 1003: result = proto.EnumDefines.Modules.Item; break;
                 default: reader.ThrowEnumException(typeof(proto.EnumDefines.Modules), num); break;
             }
             return result;
@@ -1391,10 +1391,10 @@ namespace com.message
             ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             switch (value)
             {
-                case proto.EnumDefines.ServerState.SERVER_INIT: ProtoWriter.WriteInt32(1, writer); break;
-                case proto.EnumDefines.ServerState.SERVER_VERIFY: ProtoWriter.WriteInt32(2, writer); break;
-                case proto.EnumDefines.ServerState.SERVER_TEST: ProtoWriter.WriteInt32(3, writer); break;
-                case proto.EnumDefines.ServerState.SERVER_OFFICE: ProtoWriter.WriteInt32(4, writer); break;
+                case proto.EnumDefines.ServerState.NORMAL: ProtoWriter.WriteInt32(1, writer); break;
+                case proto.EnumDefines.ServerState.CROWDED: ProtoWriter.WriteInt32(2, writer); break;
+                case proto.EnumDefines.ServerState.FULL: ProtoWriter.WriteInt32(3, writer); break;
+                case proto.EnumDefines.ServerState.NEW: ProtoWriter.WriteInt32(4, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, value); break;
             }
         }
@@ -1407,10 +1407,10 @@ namespace com.message
             int num = reader.ReadInt32();
             switch (num)
             {
-                case 1: result = proto.EnumDefines.ServerState.SERVER_INIT; break;
-                case 2: result = proto.EnumDefines.ServerState.SERVER_VERIFY; break;
-                case 3: result = proto.EnumDefines.ServerState.SERVER_TEST; break;
-                case 4: result = proto.EnumDefines.ServerState.SERVER_OFFICE; break;
+                case 1: result = proto.EnumDefines.ServerState.NORMAL; break;
+                case 2: result = proto.EnumDefines.ServerState.CROWDED; break;
+                case 3: result = proto.EnumDefines.ServerState.FULL; break;
+                case 4: result = proto.EnumDefines.ServerState.NEW; break;
                 default: reader.ThrowEnumException(typeof(proto.EnumDefines.ServerState), num); break;
             }
             return result;
