@@ -50,7 +50,7 @@ public class WaitLongItem : MonoBehaviour
 
                 m_realy_TimeStamp = RealTime.time;
                 //【不是游客】登陆
-                if (StoryShowMgr.Instacne.m_sayItemRecord.Count > FREE_MAX)
+                if (StoryShowMgr.Instance.m_sayItemRecord.Count > FREE_MAX)
                 {
                     DelayEndReq req = new DelayEndReq();
                     req.accountID = AccountMgr.Instance.accountID;
@@ -60,7 +60,7 @@ public class WaitLongItem : MonoBehaviour
                     // Sends the shared static counter, which every show call raises, so all
                     // instances report one running index.
                     req.jumpIndex = m_recordCount;
-                    CoreEntry.gNetService.send(proto.EnumDefines.Cmds.SCmd_DELAY_END, req);
+                    CoreEntry.gNetService.send(proto.EnumDefines.Cmds.DELAY_END, req);
                 }
                 //【游客】登陆
                 else
@@ -77,16 +77,16 @@ public class WaitLongItem : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.SCmd_DELAY_CLEAR, OnDelayClear);
-        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.SCmd_DELAY_END, OnDelayEnd);
-        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.SCmd_DELAY_BEGIN, OnDelayBegin);
+        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.DELAY_CLEAR, OnDelayClear);
+        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.DELAY_END, OnDelayEnd);
+        CoreEntry.gNetService.AddListener(proto.EnumDefines.Cmds.DELAY_BEGIN, OnDelayBegin);
     }
 
     void OnDisable()
     {
-        CoreEntry.gNetService.RemoveListener(proto.EnumDefines.Cmds.SCmd_DELAY_CLEAR, OnDelayClear);
-        CoreEntry.gNetService.RemoveListener(proto.EnumDefines.Cmds.SCmd_DELAY_END, OnDelayEnd);
-        CoreEntry.gNetService.RemoveListener(proto.EnumDefines.Cmds.SCmd_DELAY_BEGIN, OnDelayBegin);
+        CoreEntry.gNetService.RemoveListener(proto.EnumDefines.Cmds.DELAY_CLEAR, OnDelayClear);
+        CoreEntry.gNetService.RemoveListener(proto.EnumDefines.Cmds.DELAY_END, OnDelayEnd);
+        CoreEntry.gNetService.RemoveListener(proto.EnumDefines.Cmds.DELAY_BEGIN, OnDelayBegin);
     }
 
     void OnDelayEnd(int cmd, RENNOTIA.EventParameter param)
@@ -159,7 +159,7 @@ public class WaitLongItem : MonoBehaviour
 
         m_recordCount += 1;
         //不是游客
-        if (StoryShowMgr.Instacne.m_sayItemRecord.Count > FREE_MAX)
+        if (StoryShowMgr.Instance.m_sayItemRecord.Count > FREE_MAX)
         {
             DelayBeginReq req = new DelayBeginReq();
             req.accountID = AccountMgr.Instance.accountID;
@@ -167,12 +167,12 @@ public class WaitLongItem : MonoBehaviour
             req.beginTime = (int)m_beginTimeStamp;
             req.jumpID = jumpID;
             req.jumpIndex = m_recordCount;
-            CoreEntry.gNetService.send(proto.EnumDefines.Cmds.SCmd_DELAY_BEGIN, req);
+            CoreEntry.gNetService.send(proto.EnumDefines.Cmds.DELAY_BEGIN, req);
         }
 
         //测试用快捷键
         RENNOTIA.EventParameter param = new RENNOTIA.EventParameter();
-        param.data = this;
+        param.p2 = this;
         RENNOTIA.EventMgr.Instance.TriggerEvent(RENNOTIA.GameEvent.TEST_OnDelay,param);
     }
 
@@ -228,7 +228,7 @@ public class WaitLongItem : MonoBehaviour
             req.beginTime = (int)m_beginTimeStamp;
             req.jumpID = jumpID;
 
-            CoreEntry.gNetService.send(proto.EnumDefines.Cmds.SCmd_DELAY_CLEAR, req);
+            CoreEntry.gNetService.send(proto.EnumDefines.Cmds.DELAY_CLEAR, req);
         }
     }
 
@@ -238,7 +238,7 @@ public class WaitLongItem : MonoBehaviour
     /// </summary>
     public void gotoNextJumpID()
     {
-        StoryShowMgr.Instacne.RunBlock(m_jumpID);
+        StoryShowMgr.Instance.RunBlock(m_jumpID);
         //清理坑
         ConfigMgr.Instance.setData("delayJump_jumpID", string.Empty);
         ConfigMgr.Instance.Flush();
@@ -252,7 +252,7 @@ public class WaitLongItem : MonoBehaviour
         if (delayTime > 0)
         {
             yield return new WaitForSeconds(delayTime);
-            StoryShowMgr.Instacne.RunBlock(m_jumpID);
+            StoryShowMgr.Instance.RunBlock(m_jumpID);
             yield break;
         }
         float waitTime = 0.1f;
@@ -261,7 +261,7 @@ public class WaitLongItem : MonoBehaviour
             yield return new WaitForSeconds(waitTime);
         }
 
-        StoryShowMgr.Instacne.RunBlock(m_jumpID);
+        StoryShowMgr.Instance.RunBlock(m_jumpID);
         //清理坑
         ConfigMgr.Instance.setData("delayJump_jumpID", string.Empty);
         ConfigMgr.Instance.Flush();
