@@ -32,8 +32,6 @@ public class ChoiceItem : MonoBehaviour {
 	/// </summary>
 	public void show(List<ChoiceData> data)
 	{		
-		// Shown first, so the options are set on a shown item.
-		gameObject.SetActive(true);
 		m_leftText.text = formatBtnText(data[0].content);
 		m_rightText.text = formatBtnText(data[1].content);
 		// ReSizeBound reads the label heights, so it runs shortly after the new text is set.
@@ -41,6 +39,7 @@ public class ChoiceItem : MonoBehaviour {
 		
 		m_curData = data;
 		
+		gameObject.SetActive(true);
 		EventParameter paramter = new EventParameter ();
 		paramter.p2 = this;
 		EventMgr.Instance.TriggerEvent (GameEvent.TEST_BOTTON_CHOICE, paramter);

@@ -77,19 +77,29 @@ public static class Player
     }
 
     /// <summary>
-    /// Prints a panel that opens or closes, a label whose text is set while shown, a sound that
-    /// starts.
+    /// Prints a panel that opens or closes, a label as it is shown or its text is set while shown,
+    /// a sound that starts.
     /// </summary>
     public static void PrintScreen(TextWriter output)
     {
+        var shown = new System.Collections.Generic.Dictionary<UnityEngine.Object, string>();
+        Action<UILabel> printLabel = label =>
+        {
+            if (label == null || !label.gameObject.activeInHierarchy || string.IsNullOrEmpty(label.text)) return;
+            if (shown.TryGetValue(label, out string last) && last == label.text) return;
+            shown[label] = label.text;
+            output.WriteLine("[" + label.name + "] " + label.text);
+        };
         Engine.onActiveChanged += (go, active) =>
         {
-            if (go.GetComponent<PanelBase>() != null && !go.name.EndsWith("(Clone)")) output.WriteLine("[" + (active ? "open" : "close") + "] " + go.name);
+            if (go.GetComponent<PanelBase>() != null && !go.name.EndsWith("(Clone)") && shown.ContainsKey(go) != active)
+            {
+                if (active) shown[go] = null; else shown.Remove(go);
+                output.WriteLine("[" + (active ? "open" : "close") + "] " + go.name);
+            }
+            if (active) printLabel(go.GetComponent<UILabel>());
         };
-        UILabel.onTextSet += label =>
-        {
-            if (label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text)) output.WriteLine("[" + label.name + "] " + label.text);
-        };
+        UILabel.onTextSet += printLabel;
         AudioSource.onPlay += clip => output.WriteLine("[sound] " + clip.name);
     }
 
