@@ -80,9 +80,9 @@ public class UITableEx : UIWidgetContainer{
 		data.ch = t;
 		
 		// The running bottom edge is set only while it is near zero (empty table or after
-		// resetGame). Example: posY -100 and height 200 give a bottom of -300 and sH 300.
+		// resetGame). Example: posY -100 and height 200 give a bottom of -200 and sH 200.
 		if (Math.Abs(mLastChildBotton) < 0.01f)		{
-			mLastChildBotton = data.posY - w.height;
+			mLastChildBotton = data.posY - w.height * 0.5f;
 			int sH = (int)Mathf.Abs(mLastChildBotton);
 			if(m_bottonWidget != null){
 				sH += m_bottonWidget.height + 50;

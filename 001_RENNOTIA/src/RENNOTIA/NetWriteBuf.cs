@@ -40,9 +40,7 @@ namespace RENNOTIA
         public BufErrorType writeUInt8(byte v)
         {
 
-            // GetBytes of a short gives two bytes. Only the first is kept, because the position
-            // moves by one and the next write overwrites the second.
-            byte[] bytes = BitConverter.GetBytes((short)v);
+            byte[] bytes = { v };
             bytes.CopyTo(mBuf, mWritePos);
 
             mWritePos += 1;
