@@ -187,7 +187,7 @@ public class DialogUpdate : PanelBase {
     string m_progress;
     void ThreadDownload(string src, string des)
     {
-        if (thread != null)
+        if (thread != null && thread.IsAlive)
         {
             thread.Abort();
         }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The functions a story script may call in a value, e.g. &lt;&lt;set $n = random(1, 6)&gt;&gt;.
+/// The functions a story script may call in a value, e.g. &lt;&lt;set $n = either(1, 6)&gt;&gt;.
 /// </summary>
 public class FunctionMgr
 {
@@ -28,7 +28,6 @@ public class FunctionMgr
     {
         m_functions.Clear();
         m_functions.Add("either", either);
-        m_functions.Add("random", random);
     }
 
     /// <summary>
@@ -54,16 +53,5 @@ public class FunctionMgr
     static VarData either(List<VarData> args)
     {
         return args[Random.Range(0, args.Count)].getValueVar();
-    }
-
-    /// <summary>
-    /// random(min, max): a whole number from min to max, both included.
-    /// </summary>
-    static VarData random(List<VarData> args)
-    {
-        VarData ret = new VarData();
-        ret.m_type = VarType.VAR_int;
-        ret.intValue = Random.Range(args[0].intValue, args[1].intValue + 1);
-        return ret;
     }
 }

@@ -215,7 +215,7 @@ namespace Game.Tests
             number.parse(" 3 ");
             text.parse("'ab'");
             variable.parse("$x");
-            call.parse("random(3, 3)");
+            call.parse("either(3, 3)");
             flag.parse("true");
             Assert.Equal(VarType.VAR_int, number.m_type);
             Assert.Equal("ab", text.strValue);

@@ -99,5 +99,14 @@ namespace Game.Tests
             Assert.True(tips.gameObject.activeSelf);
             Assert.Equal("下载文件损坏, 请重新下载!", tips.label1.text);
         }
+
+        [Fact]
+        public void ADownloadAfterADamagedOneRunsAndIsInstalled()
+        {
+            Download("0123456789abcdef0123456789abcdef");
+            string file = Download(Md5(m_package));
+            Assert.Equal(m_package, File.ReadAllBytes(file));
+            Assert.True(Installed());
+        }
     }
 }
