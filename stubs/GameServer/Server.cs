@@ -165,15 +165,7 @@ namespace GameServer
 
         void reply(Conn conn, Cmds cmd, int packID, object res)
         {
-            RootMessage root = new RootMessage();
-            root.cmdId = (int)cmd;
-            root.packID = packID;
-            root.msgData = ProtobufUtility.toByte(res);
-            Msg m = new Msg();
-            m._cmd = (ushort)root.cmdId;
-            m._seq = (ushort)packID;
-            m.rootMsg = root;
-            conn.sender.push(m);
+            conn.sender.push(NetService.makeMsg(cmd, packID, res));
         }
 
         void handle(Conn conn, RootMessage root)

@@ -167,16 +167,7 @@ namespace Net
         /// </summary>
         public void send(Cmds cmd, object msg)
         {
-            RootMessage root = new RootMessage();
-            root.cmdId = (int)cmd;
-            root.packID = Interlocked.Increment(ref m_packID);
-            if (msg != null)
-                root.msgData = ProtobufUtility.toByte(msg);
-
-            Msg m = new Msg();
-            m._cmd = (ushort)root.cmdId;
-            m._seq = (ushort)root.packID;
-            m.rootMsg = root;
+            Msg m = makeMsg(cmd, Interlocked.Increment(ref m_packID), msg);
 
             NetSendThread sender;
             lock (m_lock) sender = m_sender;
@@ -184,6 +175,24 @@ namespace Net
                 sender.push(m);
             else
                 onSendFailed(m);
+        }
+
+        /// <summary>
+        /// The message for cmd and packID, with msg (null sends no msgData) serialized as msgData.
+        /// </summary>
+        public static Msg makeMsg(Cmds cmd, int packID, object msg)
+        {
+            RootMessage root = new RootMessage();
+            root.cmdId = (int)cmd;
+            root.packID = packID;
+            if (msg != null)
+                root.msgData = ProtobufUtility.toByte(msg);
+
+            Msg m = new Msg();
+            m._cmd = (ushort)root.cmdId;
+            m._seq = (ushort)root.packID;
+            m.rootMsg = root;
+            return m;
         }
 
         /// <summary>
