@@ -54,7 +54,7 @@ public class StoryConfigMgr
             SayItemRecord record = new SayItemRecord();
             record.itemType = (SayItemType)(int)records[i]["itemType"];
             record.strParam = (string)records[i]["strParam"];
-            record.p1 = (float)toDouble(records[i]["p1"]);
+            record.p1 = (float)(double)records[i]["p1"];
             m_records.Add(record);
         }
     }
@@ -116,13 +116,6 @@ public class StoryConfigMgr
         json["records"] = records;
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(getFilePath(), json.ToJson());
-    }
-
-    static double toDouble(JsonData json)
-    {
-        if (json.IsInt) return (int)json;
-        if (json.IsLong) return (long)json;
-        return (double)json;
     }
 
     static string getFilePath()
