@@ -76,7 +76,7 @@ public class DialogUpdate : PanelBase {
 
     public void onBtnDelete()
     {
-        if (m_progressf > 0 && m_progressf < 1.1f)
+        if (m_progressf > 0 && m_progressf < 1.1f && thread.IsAlive)
         {
             return;
         }
@@ -101,7 +101,7 @@ public class DialogUpdate : PanelBase {
 	
 	public void onBtnOk()
 	{
-        if (m_progressf > 0 && m_progressf < 1.1f)
+        if (m_progressf > 0 && m_progressf < 1.1f && thread.IsAlive)
         {
             if (!m_slider.gameObject.activeSelf)
             {
@@ -219,62 +219,75 @@ public class DialogUpdate : PanelBase {
         
         HttpWebRequest fileReq = (HttpWebRequest)WebRequest.Create(m_filSrc);
         HttpWebRequest filoReq = (HttpWebRequest)WebRequest.Create(m_filSrc);
-        //读取文件长度
-        long Size = filoReq.GetResponse().ContentLength;
-
-        //读取文件现在下载长度
-        long Now = 0;
-        System.IO.FileStream fs;
-        if (File.Exists(filDes))
+        System.IO.FileStream fs = null;
+        System.IO.Stream myStream = null;
+        try
         {
-            fs = File.OpenWrite(filDes);
-            Now = fs.Length;
-            if (Size - Now <= 0)
+            //读取文件长度
+            long Size = filoReq.GetResponse().ContentLength;
+
+            //读取文件现在下载长度
+            long Now = 0;
+            if (File.Exists(filDes))
             {
-                fs.Close();
-                fileReq.Abort();
-                filoReq.Abort();
-                m_progressf = 1.1f;
+                fs = File.OpenWrite(filDes);
+                Now = fs.Length;
+                if (Size - Now <= 0)
+                {
+                    fs.Close();
+                    fileReq.Abort();
+                    filoReq.Abort();
+                    m_progressf = 1.1f;
 
-                return;
+                    return;
+                }
+                fs.Seek(Now, SeekOrigin.Current);
             }
-            fs.Seek(Now, SeekOrigin.Current);
-        }
-        else
-        {
+            else
+            {
             
-            fs = new FileStream(filDes, FileMode.Create);
+                fs = new FileStream(filDes, FileMode.Create);
             
-        }
+            }
 
-        if (Now > 0)
-        {
-            fileReq.AddRange((int)Now);
-            print(Now);
-        }
-        System.IO.Stream myStream = fileReq.GetResponse().GetResponseStream();
-        int bufferSize = 8192;
-        byte[] bytes = new byte[bufferSize];
-        int GetSize = 0;
-        GetSize = myStream.Read(bytes, 0, bufferSize);
-        float hasDownly = fs.Length;
-        hasDownly += GetSize;
-        while (GetSize > 0)
-        {
-            fs.Write(bytes, 0, GetSize);
+            if (Now > 0)
+            {
+                fileReq.AddRange((int)Now);
+                print(Now);
+            }
+            myStream = fileReq.GetResponse().GetResponseStream();
+            int bufferSize = 8192;
+            byte[] bytes = new byte[bufferSize];
+            int GetSize = 0;
             GetSize = myStream.Read(bytes, 0, bufferSize);
+            float hasDownly = fs.Length;
             hasDownly += GetSize;
-            m_progressf = (float)hasDownly / (float)Size;
-            m_progress = string.Format("{0:#.##}KB/{1:#.##}KB", hasDownly / 1024, Size / 1024);
-        }
+            while (GetSize > 0)
+            {
+                fs.Write(bytes, 0, GetSize);
+                GetSize = myStream.Read(bytes, 0, bufferSize);
+                hasDownly += GetSize;
+                m_progressf = (float)hasDownly / (float)Size;
+                m_progress = string.Format("{0:#.##}KB/{1:#.##}KB", hasDownly / 1024, Size / 1024);
+            }
 
         
-        myStream.Close();
-        fs.Close();
-        fileReq.Abort();
-        filoReq.Abort();
-        m_progressf = 1.1f;
-
+            myStream.Close();
+            fs.Close();
+            fileReq.Abort();
+            filoReq.Abort();
+            m_progressf = 1.1f;
+        }
+        catch (System.Exception e)
+        {
+            // A network or file error ends this download and releases the file; the next update
+            // resumes from the bytes kept.
+            LogMgr.LogError(e.ToString());
+            if (myStream != null) myStream.Close();
+            if (fs != null) fs.Close();
+            fileReq.Abort();
+            filoReq.Abort();
+        }
     }
 
     //方式2 download
@@ -376,29 +389,36 @@ public class DialogUpdate : PanelBase {
             fs = new FileStream(filDes, FileMode.Create);
 
         }
-        if (Now > 0)
+        Stream myStream = null;
+        try
         {
-            fileReq.AddRange((int)Now);
-            print(Now);
-        }
-        Stream myStream = fileReq.GetResponse().GetResponseStream();
-        int bufferSize = 8192;
-        byte[] bytes = new byte[bufferSize];
-        int GetSize = 0;
-        GetSize = myStream.Read(bytes, 0, bufferSize);
-
-        while (GetSize > 0)
-        {
-            fs.Write(bytes, 0, GetSize);
+            if (Now > 0)
+            {
+                fileReq.AddRange((int)Now);
+                print(Now);
+            }
+            myStream = fileReq.GetResponse().GetResponseStream();
+            int bufferSize = 8192;
+            byte[] bytes = new byte[bufferSize];
+            int GetSize = 0;
             GetSize = myStream.Read(bytes, 0, bufferSize);
-            downLoadProgreCB(srcFile, (float)fs.Length / (float)Size);
 
-            yield return false;
+            while (GetSize > 0)
+            {
+                fs.Write(bytes, 0, GetSize);
+                GetSize = myStream.Read(bytes, 0, bufferSize);
+                downLoadProgreCB(srcFile, (float)fs.Length / (float)Size);
+
+                yield return false;
+            }
+
         }
-
-
-        myStream.Close();
-        fs.Close();
+        finally
+        {
+            // Also run on a network error or a stopped download, so the file is not left open.
+            if (myStream != null) myStream.Close();
+            fs.Close();
+        }
         downLoadProgreCB(srcFile, 1.1f); 
 
     }

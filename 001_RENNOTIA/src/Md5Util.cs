@@ -13,7 +13,7 @@ class Md5Util
     {
         try
         {
-            FileStream file = new FileStream(fileName, FileMode.Open);
+            FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Read);
             int l = (int) file.Length;
             byte[] buffer = new byte[l];
             file.Read(buffer, 0, l);
@@ -27,7 +27,7 @@ class Md5Util
             }
             return fileMd5;
         }
-        catch (FileNotFoundException e)
+        catch (IOException e)
         {
             System.Console.WriteLine(e.Message);
             return string.Empty;

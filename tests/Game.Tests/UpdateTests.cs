@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Security.Cryptography;
 using System.Threading;
 using GameServer;
@@ -104,6 +107,50 @@ namespace Game.Tests
         public void ADownloadAfterADamagedOneRunsAndIsInstalled()
         {
             Download("0123456789abcdef0123456789abcdef");
+            string file = Download(Md5(m_package));
+            Assert.Equal(m_package, File.ReadAllBytes(file));
+            Assert.True(Installed());
+        }
+
+        [Fact]
+        public void ADownloadCutOffMidwayResumesOnTheNextUpdate()
+        {
+            // A file server that sends the package's length but only its first 40000 bytes.
+            TcpListener cut = new TcpListener(IPAddress.Loopback, 0);
+            cut.Start();
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (TcpClient client = cut.AcceptTcpClient())
+                        {
+                            NetworkStream stream = client.GetStream();
+                            string request = "";
+                            byte[] buf = new byte[1024];
+                            while (!request.Contains("\r\n\r\n")) request += Encoding.ASCII.GetString(buf, 0, stream.Read(buf, 0, buf.Length));
+                            stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + m_package.Length + "\r\nConnection: close\r\n\r\n"));
+                            stream.Write(m_package, 0, 40000);
+                        }
+                    }
+                }
+                catch (SocketException) { }
+            });
+            ConfigMgr.Instance.setData("UrlPath", "http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port + "/");
+            DialogUpdate.Show("game.apk", "new version", m_package.Length, Md5(m_package));
+            StartTests.Run(0.2f);
+            Assert.True(Player.Click("btnUpdate"));
+            for (int i = 0; i < 300; i++)
+            {
+                lock (m_log) if (m_log.Exists(line => line.Contains("Exception"))) break;
+                Thread.Sleep(10);
+            }
+            Thread.Sleep(100);
+            cut.Stop();
+            Assert.True(Player.Click("btnCancel"));
+
+            ConfigMgr.Instance.setData("UrlPath", "http://127.0.0.1:" + m_server.HttpPort + "/");
             string file = Download(Md5(m_package));
             Assert.Equal(m_package, File.ReadAllBytes(file));
             Assert.True(Installed());
