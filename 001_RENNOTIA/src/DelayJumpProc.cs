@@ -73,7 +73,7 @@ public class DelayJumpProc : SayBase
 		// Clears earlier scheduled notices first so only this jump's notice stays pending.
 		CallSystem.CallFunction("ClearAllDealy");
 		// Milliseconds are passed as text; "2m" becomes 120 seconds, which is sent as "120000".
-		CallSystem.CallFunction("delayNotice", (delayTime * 1000).ToString(), "...", frontmsg);
+		CallSystem.CallFunction("delayNotice", ((long)(delayTime * 1000)).ToString(), "...", frontmsg);
 
 
 

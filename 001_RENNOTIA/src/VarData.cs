@@ -29,11 +29,11 @@ public class VarData {
 
     public BinaryExpression m_binaryExpression;
 
-    Regex m_reg_number = new Regex(@"^(\d+)$");
+    Regex m_reg_number = new Regex(@"^(-?\d+)$");
 
-    Regex m_reg_string = new Regex("[\"|'](\\S*)[\"|']");
+    Regex m_reg_string = new Regex("^[\"|']([\\s\\S]*)[\"|']$");
 
-    Regex m_reg_var = new Regex(@"\$(\w+)");
+    Regex m_reg_var = new Regex(@"^\$(\w+)$");
   
     Regex m_reg_function_call = new Regex(@"\s*(\w+)\s*\(([\s\S]*?)\)\s*");
 

@@ -42,7 +42,7 @@ public class VarSetExpression
     Regex m_regArraySet = new Regex(@"\s*\$(\w+)\s*\[(\d+)\]\s+(=)\s+(\S+)\s*");
     Regex m_reg_Self_Add = new Regex(@"^\s*\$(\w+)\s+(\S+)\s*$");
     Regex m_regArrayUnShift = new Regex(@"\s*\$(\w+).unshift\s*\(\s*(\S+)\s*\)\s*");
-    Regex m_regBinaryExpression = new Regex(@"[-|\+|\*|\/]");
+    Regex m_regBinaryExpression = new Regex(@"^[^""']\S*?\s*[-|\+|\*|\/]");
     #endregion
 
 

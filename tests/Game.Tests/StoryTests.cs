@@ -145,7 +145,12 @@ namespace Game.Tests
         [Fact]
         public void ADelayJumpShowsItsWaitAndKeepsItsStart()
         {
-            StoryScene.Boot(":: Start\n[[delay 2m^typing...|after]]\n:: after\ndone\n");
+            List<string> log = new List<string>();
+            Application.LogCallback onLog = (text, stack, type) => log.Add(text);
+            Application.logMessageReceived += onLog;
+            StoryScene.Boot(":: Start\n[[delay 300h^typing...|after]]\n:: after\ndone\n");
+            Application.logMessageReceived -= onLog;
+            Assert.Contains(log, line => line.StartsWith("CallFunction: delayNotice delayNotice 1080000000 "));
             WaitLongItem wait = StoryScene.Bottom().waitLongItem;
             Assert.True(wait.gameObject.activeSelf);
             Assert.Equal("typing...", wait.m_text.text);
@@ -167,6 +172,10 @@ namespace Game.Tests
             new VarSetExpression("$n ++").run();
             new VarSetExpression("$arr.unshift(9)").run();
             new VarSetExpression("$arr[1] = 7").run();
+            new VarSetExpression("$neg = -3").run();
+            new VarSetExpression("$dash = 'a-b'").run();
+            Assert.Equal(-3, VarMgr.Instance.GetVarData("neg").intValue);
+            Assert.Equal("a-b", VarMgr.Instance.GetVarData("dash").strValue);
             Assert.Equal(9, ArrayMgr.Instance.GetVarData("arr", 0).intValue);
             Assert.Equal(7, ArrayMgr.Instance.GetVarData("arr", 1).intValue);
             Assert.Equal(5, VarMgr.Instance.GetVarData("n").intValue);
@@ -216,6 +225,11 @@ namespace Game.Tests
             text.parse("'ab'");
             variable.parse("$x");
             call.parse("either(3, 3)");
+            VarData callOnVar = new VarData(), callOnText = new VarData();
+            callOnVar.parse("either($x, $x)");
+            callOnText.parse("either('ab', 'ab')");
+            Assert.Equal(new[] { VarType.VAR_function, VarType.VAR_function }, new[] { callOnVar.m_type, callOnText.m_type });
+            Assert.Equal(12, callOnVar.intValue);
             flag.parse("true");
             Assert.Equal(VarType.VAR_int, number.m_type);
             Assert.Equal("ab", text.strValue);
