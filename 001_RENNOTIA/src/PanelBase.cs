@@ -120,9 +120,9 @@ public class PanelBase : MonoBehaviour {
     /// <typeparam name="T"></typeparam>
     protected void AddSubObject<T>(string path) where T : Component
     {
-        GameObject subObj = ((Component)transform.FindChild(path)).gameObject;
+        Transform subObj = transform.FindChild(path);
         if (null != subObj)
-            mSubObjs.Add(path, subObj);
+            mSubObjs.Add(path, subObj.gameObject);
     }
 
     /// <summary>

@@ -118,7 +118,7 @@ public class WaitLongItem : MonoBehaviour
             gotoNextJumpID();
             RENNOTIA.Tips.show(Localization.Get("jumpSuccess"), "OnDelayClear", 3);
         }
-        else
+        else if (res.result != (int)OneRetCode.EnumOpResult.OPC_OP_SUCCESS)
         {
             DialogMsgBox.Show(Localization.Get("jumpFailed"));
         }

@@ -100,7 +100,7 @@ namespace RENNOTIA
             return BufErrorType.PS_NO_ERROR;
         }
 
-        public BufErrorType writeInt64(int v)
+        public BufErrorType writeInt64(long v)
         {
 
             return writeUInt64((ulong)v);

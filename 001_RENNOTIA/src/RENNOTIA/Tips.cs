@@ -45,7 +45,8 @@ namespace RENNOTIA
             m_eventID = eventID;
 			label1.text = text;
 
-			// Hide after delay seconds.
+			// Hide after delay seconds; an earlier tip's pending hide is dropped, so this tip stays for its own delay.
+			CancelInvoke ("OnReturnButton");
 			Invoke ("OnReturnButton", delay);
 		}
 
