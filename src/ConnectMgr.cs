@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Net;
 
 
 /// <summary>
@@ -68,12 +69,12 @@ public class ConnectMgr : MonoBehaviour
     {
         proto.AccountMsg.AccountLoginRes res = ProtobufUtility.parse<proto.AccountMsg.AccountLoginRes>(evt);
 
-        // Any nonzero result is a failure. Only result 8 starts a new registration, and every
-        // other failure just returns.
-        if (res.result != 0 )//登录失败
+        // Any result but success is a failure. Only haveNoAccount starts a new registration, and
+        // every other failure just returns.
+        if (res.result != (int)OneRetCode.EnumOpResult.OPC_OP_SUCCESS)//登录失败
         {
              
-            if(res.result == 8)  //无此账号
+            if(res.result == (int)proto.EnumDefines.ErrorCode.haveNoAccount)  //无此账号
             {
                 // The stored account is cleared and a new clientRandCode replaces the old one
                 // before registering, so later requests use the new code.
@@ -105,7 +106,7 @@ public class ConnectMgr : MonoBehaviour
 
 
         proto.AccountMsg.AccountRegisterRes res = ProtobufUtility.parse<proto.AccountMsg.AccountRegisterRes>(evt);
-        if (res.result != 0)  //账号注册失败
+        if (res.result != (int)OneRetCode.EnumOpResult.OPC_OP_SUCCESS)  //账号注册失败
         {
 
             return;
@@ -131,7 +132,7 @@ public class ConnectMgr : MonoBehaviour
         proto.AccountMsg.AccountDataRes res = ProtobufUtility.parse<proto.AccountMsg.AccountDataRes>(evt);
 
         // On failure the data already in AccountMgr stays unchanged.
-        if(res.result!= 0) 
+        if(res.result != (int)OneRetCode.EnumOpResult.OPC_OP_SUCCESS)
         {
 
             return;

@@ -130,7 +130,7 @@ public class DialogUpdate : PanelBase {
 		
 		if (m_callback != null)
 		{
-			m_callback(0);
+			m_callback((int)DIALOGMSG_RESULT.CONFIRM);
 		}
 
 	}
@@ -140,7 +140,7 @@ public class DialogUpdate : PanelBase {
 	{
 		if (m_callback != null)
 		{
-			m_callback(1);
+			m_callback((int)DIALOGMSG_RESULT.CANCEL);
 		}
 		LogMgr.LogOutput("------- onBtnCancel");
 		MainPanelMgr.Instance.HideDialog("DialogUpdate");
