@@ -25,8 +25,7 @@ public class DialogCreater : PanelBase
 
     public static void Show()
     {
-        // Opening the credits dialog; the returned instance is not used further.
-        DialogCreater dialog = MainPanelMgr.Instance.ShowDialog("DialogCreater", true, 0) as DialogCreater;
+        MainPanelMgr.Instance.ShowDialog("DialogCreater", true, 0);
     }
 
     #region 按钮响应

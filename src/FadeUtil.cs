@@ -32,8 +32,7 @@ public class FadeUtil: MonoBehaviour{
 
 
 	public static FadeUtil create(){
-		var a = createBlackTexture ();
-		return a.GetComponent<FadeUtil> ();;
+		return createBlackTexture ().GetComponent<FadeUtil> ();
 	}
 
 

@@ -13,12 +13,12 @@ public class MainUIScene : MonoBehaviour {
 
     IEnumerator testAudio()
     {
-        yield return new WaitForSeconds((float)1.1);
+        yield return new WaitForSeconds(1.1f);
         AudioClip ac;
         for (int i = 0;i<100;i++)
         {
             ac = (AudioClip)Resources.Load("Sound/scene/xlys_amb");
-            yield return new WaitForSeconds((float)0.001);
+            yield return new WaitForSeconds(0.001f);
         }
         LogMgr.LogOutput("------------------  testAudio");
     }

@@ -102,7 +102,7 @@ public class PanelBase : MonoBehaviour {
         {
             try
             {
-                ((Component)transform).gameObject.SetActive(false);
+                gameObject.SetActive(false);
             }catch(Exception e)
             {
                 LogMgr.LogError(e.ToString());
@@ -152,7 +152,7 @@ public class PanelBase : MonoBehaviour {
         {
             if (new_one == Vector3.one)
             {
-                new_one = new Vector3((float)0.2, (float)0.2, 1f);
+                new_one = new Vector3(0.2f, 0.2f, 1f);
                 transform.localScale = Vector3.one;
                 break;
             }
@@ -185,9 +185,9 @@ public class PanelBase : MonoBehaviour {
 
     private string mPanelpPath;
 
-    private float mScaleDelayTime = (float)0.008;
+    private float mScaleDelayTime = 0.008f;
 
-    private float mScaleStep = (float)0.02;
+    private float mScaleStep = 0.02f;
 
-    private Vector3 new_one = new Vector3((float)0.2, (float)0.2, 1f);
+    private Vector3 new_one = new Vector3(0.2f, 0.2f, 1f);
 }

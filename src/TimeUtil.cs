@@ -15,11 +15,7 @@ public class TimeUtil {
     /// <returns>拥有时间戳的DateTime对象</returns>
     public static DateTime ConvertIntDateTime(double d)
     {
-        DateTime time = DateTime.MinValue;
-
-        time = GetStartTime().AddSeconds(d);
-
-        return time;
+        return GetStartTime().AddSeconds(d);
     }
 
     public static DateTime GetStartTime()
@@ -40,9 +36,7 @@ public class TimeUtil {
     /// </summary>
     public static double ConvertDateTimeDouble(System.DateTime time)
     {
-        double intResult = 0;
-        intResult = (time - GetStartTime()).TotalSeconds;
-        return intResult;
+        return (time - GetStartTime()).TotalSeconds;
     }
 
     //假设对应 time() 函数

@@ -27,8 +27,7 @@ namespace RENNOTIA
 			keys[1] = new Keyframe (6*tScale,1.1f);
 			keys[2] = new Keyframe (8*tScale,0.95f);
 			keys[3] = new Keyframe (10*tScale ,1);
-			AnimationCurve curve1 = new AnimationCurve(keys);
-			return curve1;
+			return new AnimationCurve(keys);
 		}
 		
 		public static AnimationCurve CreateAlphaIn(float time){
