@@ -43,7 +43,7 @@ public class ChoiceProc: SayBase
 		GameObject item = GameObject.Instantiate(res) as GameObject;
 		StoryShowMgr.Instance.addItem(item, SayItemType.splite);
 	}
-	string getShortTest(string textKey)
+	string getShortText(string textKey)
 	{
 		
 		// Keeps only the text before the first '^'; a choice with no '^' is returned whole.
@@ -63,8 +63,8 @@ public class ChoiceProc: SayBase
 
 		// Assumes parse filled exactly two entries; a ChoiceProc built any other way fails here on
 		// index.
-		string normalize_text1 = getShortTest(choiceList[0].content);
-		string normalize_text2 = getShortTest(choiceList[1].content);
+		string normalize_text1 = getShortText(choiceList[0].content);
+		string normalize_text2 = getShortText(choiceList[1].content);
 
 		EventParameter eventParameter = new EventParameter();
 

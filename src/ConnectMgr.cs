@@ -9,7 +9,7 @@ using Net;
 public class ConnectMgr : MonoBehaviour
 {
     /// <summary>
-    /// Neither field is read or written in the code shown.
+    /// Neither field is read or written.
     /// </summary>
     private int m_push_connectPeriod = 0;
 
@@ -178,8 +178,8 @@ public class ConnectMgr : MonoBehaviour
 
             // Tips appear only when longDelayCount is above 0. With the default 0, failures are
             // only logged.
-            int vv = ConfigMgr.Instance.GetData<int>("longDelayCount", 0);
-            if (vv > 0)
+            int longDelayCount = ConfigMgr.Instance.GetData<int>("longDelayCount", 0);
+            if (longDelayCount > 0)
                 RENNOTIA.Tips.show("网络连接失败!", "Connected", 2f);
 
             return;
@@ -249,8 +249,8 @@ public class ConnectMgr : MonoBehaviour
     public void ConnectError(int errorCode)
     {
         LogMgr.LogError("连接出错"+errorCode);
-        int vv = ConfigMgr.Instance.GetData<int>("longDelayCount", 0);
-        if (vv > 0)
+        int longDelayCount = ConfigMgr.Instance.GetData<int>("longDelayCount", 0);
+        if (longDelayCount > 0)
             RENNOTIA.Tips.show("网络连接出错 !errorCode:" + errorCode, "ConnectError", 2f);
 
 

@@ -215,16 +215,16 @@ public class DialogUpdate : PanelBase {
     {
         //获取文件下载目录
         string filDes = filePath;
-        string m_filSrc = m_src;
+        string fileSrc = m_src;
         
-        HttpWebRequest fileReq = (HttpWebRequest)WebRequest.Create(m_filSrc);
-        HttpWebRequest filoReq = (HttpWebRequest)WebRequest.Create(m_filSrc);
+        HttpWebRequest fileReq = (HttpWebRequest)WebRequest.Create(fileSrc);
+        HttpWebRequest lengthReq = (HttpWebRequest)WebRequest.Create(fileSrc);
         System.IO.FileStream fs = null;
         System.IO.Stream myStream = null;
         try
         {
             //读取文件长度
-            long Size = filoReq.GetResponse().ContentLength;
+            long Size = lengthReq.GetResponse().ContentLength;
 
             //读取文件现在下载长度
             long Now = 0;
@@ -236,7 +236,7 @@ public class DialogUpdate : PanelBase {
                 {
                     fs.Close();
                     fileReq.Abort();
-                    filoReq.Abort();
+                    lengthReq.Abort();
                     m_progressf = 1.1f;
 
                     return;
@@ -267,7 +267,7 @@ public class DialogUpdate : PanelBase {
                 fs.Write(bytes, 0, GetSize);
                 GetSize = myStream.Read(bytes, 0, bufferSize);
                 hasDownly += GetSize;
-                m_progressf = (float)hasDownly / (float)Size;
+                m_progressf = hasDownly / Size;
                 m_progress = string.Format("{0:#.##}KB/{1:#.##}KB", hasDownly / 1024, Size / 1024);
             }
 
@@ -275,7 +275,7 @@ public class DialogUpdate : PanelBase {
             myStream.Close();
             fs.Close();
             fileReq.Abort();
-            filoReq.Abort();
+            lengthReq.Abort();
             m_progressf = 1.1f;
         }
         catch (System.Exception e)
@@ -286,7 +286,7 @@ public class DialogUpdate : PanelBase {
             if (myStream != null) myStream.Close();
             if (fs != null) fs.Close();
             fileReq.Abort();
-            filoReq.Abort();
+            lengthReq.Abort();
         }
     }
 
@@ -309,21 +309,21 @@ public class DialogUpdate : PanelBase {
 
         WWW www = new WWW(src);
 
-        float m_old;
-        float m;
-        m_old = 0f;
+        float oldProgress;
+        float progress;
+        oldProgress = 0f;
         while (!www.isDone)
         {
-            if (www.progress == m_old)
+            if (www.progress == oldProgress)
             {
                 yield return null;
                 continue;
             }
-            m_old = www.progress;
-            m = Mathf.Min(www.progress * 0.9f, 0.99f);
+            oldProgress = www.progress;
+            progress = Mathf.Min(www.progress * 0.9f, 0.99f);
             if (downLoadProgreCB != null)
             {
-                downLoadProgreCB(localFilePath, m);
+                downLoadProgreCB(localFilePath, progress);
             }
             yield return new WaitForEndOfFrame();
         }
@@ -360,20 +360,17 @@ public class DialogUpdate : PanelBase {
     /// 参数是 要下载的文件路径  要存储的文件，回调方法
     public IEnumerator  FPointDown( string srcFile ,string localFilePath  ,DownLoadProgreCB downLoadProgreCB )
     {
-        string filDes = localFilePath ;
-        string m_filSrc = srcFile;
-
-        HttpWebRequest fileReq = (HttpWebRequest)WebRequest.Create(m_filSrc);
-        HttpWebRequest filoReq = (HttpWebRequest)WebRequest.Create(m_filSrc);
+        HttpWebRequest fileReq = (HttpWebRequest)WebRequest.Create(srcFile);
+        HttpWebRequest lengthReq = (HttpWebRequest)WebRequest.Create(srcFile);
         //读取文件长度
-        long Size = filoReq.GetResponse().ContentLength;
+        long Size = lengthReq.GetResponse().ContentLength;
 
         //读取文件现在下载长度
         long Now = 0;
         FileStream fs;
-        if (File.Exists(filDes))
+        if (File.Exists(localFilePath))
         {
-            fs = File.OpenWrite(filDes);
+            fs = File.OpenWrite(localFilePath);
             Now = fs.Length;
             if (Size - Now <= 0)
             {
@@ -386,7 +383,7 @@ public class DialogUpdate : PanelBase {
         else
         {
 
-            fs = new FileStream(filDes, FileMode.Create);
+            fs = new FileStream(localFilePath, FileMode.Create);
 
         }
         Stream myStream = null;

@@ -273,14 +273,14 @@ public class ConditionBlock
 			
 			GroupCollection collection = mc[0].Groups;
 
-			string orpressionStr;
+			string expressionStr;
 			IfExpression ie;
 			// Each connector overwrites opeat, so a mix of and/or is judged by the last one only.
 			for (int i = 0; i < collection[1].Captures.Count; i++)
 			{
 				// if里和运算值域表达式
-				orpressionStr = collection[1].Captures[i].Value;
-				ie = new IfExpression(orpressionStr);
+				expressionStr = collection[1].Captures[i].Value;
+				ie = new IfExpression(expressionStr);
 				expressionList.Add(ie);
 				
 				// 获得运算符
@@ -289,8 +289,8 @@ public class ConditionBlock
 			}
 			
 			//if语句里最后的值运算
-			orpressionStr = collection[3].Captures[0].Value;
-			ie = new IfExpression(orpressionStr);
+			expressionStr = collection[3].Captures[0].Value;
+			ie = new IfExpression(expressionStr);
 			expressionList.Add(ie);
 
 

@@ -22,14 +22,14 @@ public class ProtobufUtility
     public static byte[] toByte(object obj)
     {
         byte[] result = null;
-        using (MemoryStream stream0 = new MemoryStream())
+        using (MemoryStream stream = new MemoryStream())
         {
-            ProtobufUtility.Instance.Serialize(stream0, obj);
-            stream0.Position = 0;
+            ProtobufUtility.Instance.Serialize(stream, obj);
+            stream.Position = 0;
 
-            int count0 = (int)stream0.Length;
-            result = new byte[count0];
-            stream0.Read(result, 0, count0);
+            int count = (int)stream.Length;
+            result = new byte[count];
+            stream.Read(result, 0, count);
         } 
         return result;
     }

@@ -13,11 +13,11 @@ using com.message;
 public class ServerTimeCheck : MonoBehaviour
 {
     long lastServerTime_ts;
-    long lass_UTCDateTime;
+    long last_UTCDateTime;
     double realsec_check;
     int lastTime_Check;
 
-    float first_Start_redalTime;
+    float first_Start_realTime;
     int first_start_Time_cd;
 
     void Start()
@@ -25,7 +25,7 @@ public class ServerTimeCheck : MonoBehaviour
     
         CoreEntry.gNetService.AddListener(Cmds.Net_ServerTime, OnServerTime);
         StartCoroutine(checkUpdate());
-        first_Start_redalTime = RealTime.time;
+        first_Start_realTime = RealTime.time;
         first_start_Time_cd = TimeUtil.GetSecond();
     }
 
@@ -54,7 +54,7 @@ public class ServerTimeCheck : MonoBehaviour
         if (lastServerTime_ts == 0 || rec.serverTime - lastServerTime_ts > 30 * 60 * 1000L)
         {
             //初始化 或者 超过是时间 30 分钟，重新 设置 同步点
-            lass_UTCDateTime = TimeUtil.GetSecondMill();
+            last_UTCDateTime = TimeUtil.GetSecondMill();
             lastServerTime_ts = rec.serverTime;
             realsec_check = RealTime.time;
             return;
@@ -62,7 +62,7 @@ public class ServerTimeCheck : MonoBehaviour
         }
 
         long serverTime = rec.serverTime - lastServerTime_ts;
-        long utcTime = TimeUtil.GetSecondMill() - lass_UTCDateTime;
+        long utcTime = TimeUtil.GetSecondMill() - last_UTCDateTime;
 
 
         double RealSec = RealTime.time - realsec_check;
@@ -117,7 +117,7 @@ public class ServerTimeCheck : MonoBehaviour
     void checkClientTimeChift()
     {
         // 1 确认 随游戏开始的时间 cd	
-        int check = (int)(RealTime.time - first_Start_redalTime) - (TimeUtil.GetSecond() - first_start_Time_cd);
+        int check = (int)(RealTime.time - first_Start_realTime) - (TimeUtil.GetSecond() - first_start_Time_cd);
         if (System.Math.Abs(check) > 2 * 10)
         {
             if (TimeUtil.GetSecond() - lastTime_Check < 50)

@@ -116,11 +116,11 @@ public class StoryItemView : MonoBehaviour
     public void AddTextItem(string itemstr)
     {
         Object res = Resources.Load(SayProc.SAY_ITEM_PATH);
-        GameObject testItem = Instantiate(res) as GameObject;
-        SayItem skj = testItem.GetComponent<SayItem>();
-        skj.Text = StringUtil.format(itemstr); 
-        StoryShowMgr.Instance.addItem(testItem,SayItemType.normalText, skj.Text);
-        skj.showEffect();
+        GameObject sayObj = Instantiate(res) as GameObject;
+        SayItem sayItem = sayObj.GetComponent<SayItem>();
+        sayItem.Text = StringUtil.format(itemstr); 
+        StoryShowMgr.Instance.addItem(sayObj,SayItemType.normalText, sayItem.Text);
+        sayItem.showEffect();
     }
 
     void loadRecordItem(SayItemRecord record)
@@ -131,10 +131,10 @@ public class StoryItemView : MonoBehaviour
             case SayItemType.normalText:
 
                 Object res = Resources.Load(SayProc.SAY_ITEM_PATH);
-                GameObject testItem = Instantiate(res) as GameObject;
-                SayItem skj = testItem.GetComponent<SayItem>();
-                skj.Text = record.strParam;
-                insert(testItem, record.p1);
+                GameObject sayObj = Instantiate(res) as GameObject;
+                SayItem sayItem = sayObj.GetComponent<SayItem>();
+                sayItem.Text = record.strParam;
+                insert(sayObj, record.p1);
                 break;
             case SayItemType.choiceText:
 

@@ -52,15 +52,15 @@ public class GameStart : MonoBehaviour
     void loadDll()
     {
         string persistentPath = getWritePath();
-        FileStream _fileStream = new FileStream(persistentPath + "../updateDll.dll", FileMode.Open);
-        byte[] data = new byte[_fileStream.Length];
-        _fileStream.Read(data, 0, data.Length);
-        _fileStream.Close();
-        Assembly _ass = Assembly.Load(data);
+        FileStream fileStream = new FileStream(persistentPath + "../updateDll.dll", FileMode.Open);
+        byte[] data = new byte[fileStream.Length];
+        fileStream.Read(data, 0, data.Length);
+        fileStream.Close();
+        Assembly assembly = Assembly.Load(data);
         // The type must be named Test with no namespace and derive from Component, or AddComponent
         // cannot attach it.
-        Type _class = _ass.GetType("Test");
-        this.gameObject.AddComponent(_class);
+        Type type = assembly.GetType("Test");
+        this.gameObject.AddComponent(type);
     }
 
     void OnEnable()
