@@ -12,7 +12,7 @@ using RENNOTIA;
 public class DelayJumpProc : SayBase
 {
 	public float delayTime;
-	public double basgin_ticks;
+	public double begin_ticks;
 	//延时时间内容固定的
 	public string delaycontent;
 	public string jumpID;
@@ -30,7 +30,7 @@ public class DelayJumpProc : SayBase
 	void showWaitLongItem(string shortText, double delayTime, double iniStartTime, string jumpID)
 	{
 		EventParameter eventParameter = new EventParameter();
-		eventParameter.objParameters = new object[] {shortText, delayTime, basgin_ticks, jumpID};
+		eventParameter.objParameters = new object[] {shortText, delayTime, begin_ticks, jumpID};
 		EventMgr.Instance.TriggerEvent(GameEvent.showItem_waitLong, eventParameter);
 
 	}
@@ -41,12 +41,12 @@ public class DelayJumpProc : SayBase
 		// counting from the original start instead of restarting the wait.
 		if ((string)ConfigMgr.Instance.GetData("delayJump_jumpID") == jumpID)
 		{
-			basgin_ticks = (double)ConfigMgr.Instance.GetData("delayJump_beginTime");
+			begin_ticks = (double)ConfigMgr.Instance.GetData("delayJump_beginTime");
 			
 		}
 		else
 		{
-			basgin_ticks = TimeUtil.GetSecond();
+			begin_ticks = TimeUtil.GetSecond();
 		}
 
 		// A delay of zero, including an unreadable one, jumps at once with nothing saved.
@@ -80,12 +80,12 @@ public class DelayJumpProc : SayBase
 
 		SaveMgr.Instance.save();
 		
-		showWaitLongItem(shortText, delayTime, basgin_ticks, jumpID);
+		showWaitLongItem(shortText, delayTime, begin_ticks, jumpID);
 
 
 		// Stored after the wait item is shown so a later run of the same jump can pick up
-		// basgin_ticks.
-		ConfigMgr.Instance.setData("delayJump_beginTime", basgin_ticks);
+		// begin_ticks.
+		ConfigMgr.Instance.setData("delayJump_beginTime", begin_ticks);
 		ConfigMgr.Instance.setData("delayJump_jumpID", jumpID);
 		ConfigMgr.Instance.Flush();
 

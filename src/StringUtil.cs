@@ -42,9 +42,7 @@ public class StringUtil : MonoBehaviour {
 		// Variables are filled before speaker tags are coloured, so a speaker tag inside a
 		// variable's value is coloured too.
 		result = var_regex.Replace (result, meval);
-		string dest = tag_regex.Replace(result, meval2);
-		result = dest;
-		return result;
+		return tag_regex.Replace(result, meval2);
 	}
 
 	public static void test()
