@@ -214,7 +214,7 @@ public class DialogUpdate : PanelBase {
     void ThreadProc()
     {
         //获取文件下载目录
-        string filDes = filePath;
+        string fileDes = filePath;
         string fileSrc = m_src;
         
         HttpWebRequest fileReq = (HttpWebRequest)WebRequest.Create(fileSrc);
@@ -228,9 +228,9 @@ public class DialogUpdate : PanelBase {
 
             //读取文件现在下载长度
             long Now = 0;
-            if (File.Exists(filDes))
+            if (File.Exists(fileDes))
             {
-                fs = File.OpenWrite(filDes);
+                fs = File.OpenWrite(fileDes);
                 Now = fs.Length;
                 if (Size - Now <= 0)
                 {
@@ -246,7 +246,7 @@ public class DialogUpdate : PanelBase {
             else
             {
             
-                fs = new FileStream(filDes, FileMode.Create);
+                fs = new FileStream(fileDes, FileMode.Create);
             
             }
 
